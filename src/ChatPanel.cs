@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Plays dialogue lines in order, one per click, and closes on the click after the last line.
+/// </summary>
+public class ChatPanel : PanelBase
+{
+    public DG.Tweening.DOTweenAnimation shakeAnim,shake2Anim;
+    public Button btn;
+    public Text content,answer;
+    public RawImage img;
+    private ChatData[] _d;
+    private int currentIndex;
+    public override void Init(object data)
+    {
+        base.Init(data);
+        AChatData aChatData = data as AChatData;
+        // The list is copied to an array. An empty list makes the first Show throw when it reads
+        // index 0.
+        _d = aChatData.data.ToArray();
+        currentIndex = 0;
+        if (!string.IsNullOrEmpty(aChatData.hero))
+        {
+            img.texture = Resources.Load<Texture>(Const.heroIconFloderPath + aChatData.hero);
+        }
+        // A friend portrait, when given, replaces the hero portrait set just above.
+        if (!string.IsNullOrEmpty(aChatData.friend))
+        {
+            img.texture = Resources.Load<Texture>(Const.friendIconFloderPath + aChatData.friend);
+        }
+        btn.onClick.RemoveAllListeners();
+        // The first line is shown right away, and later lines on clicks.
+        Show();
+        btn.onClick.AddListener(Show);
+    }
+
+    void Show()
+    {
+        AudioManager.Instance.PlayEfm("chat");
+        shakeAnim.DORestart();
+        shake2Anim.DORestart();
+        content.text = _d[currentIndex].content;
+        answer.text = _d[currentIndex].answer;
+        currentIndex++;
+        // After the last line the button is rebound, so the next click destroys the panel instead
+        // of reading past the array end.
+        if (currentIndex >= _d.Length)
+        {
+            btn.onClick.RemoveAllListeners();
+            btn.onClick.AddListener(() =>
+            {
+                Destroy(this.gameObject);
+            });
+        }
+    }
+
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MatchingGoad : MonoBehaviour
+{
+    public RawImage img;
+    public Text lv;
+    public Text nameTxt;
+
+    /// <summary>
+    /// Splits pvcIndex into a level and a tier; e.g. 37 gives Lv.7 in tier 3, 85 gives Lv.5 in tier
+    /// 8.
+    /// </summary>
+    public void Refresh()
+    {
+        int lv0;
+        // An exact multiple of ten above 10 gives level 0, e.g. 20 shows Lv.0, while 10 shows
+        // Lv.10.
+        if (GameManager.data.pvcIndex > 10)
+        {
+            lv0 = GameManager.data.pvcIndex % 10;
+        }
+        else
+        {
+            lv0 = GameManager.data.pvcIndex;
+        }
+        // Past 80 the level keeps counting instead of wrapping, so 95 shows Lv.15.
+        if(GameManager.data.pvcIndex>80)
+        {
+            lv0 = GameManager.data.pvcIndex - 80;
+        }
+        lv.text = "Lv."+ lv0.ToString();
+        int nmX = GameManager.data.pvcIndex / 10;
+        string[] strs = new string[]
+        {
+            "超小型部落",
+            "小型部落",
+            "中型部落",
+            "大型部落",
+            "超大型部落",
+            "初级文明",
+            "中级文明",
+            "高级文明",
+            "部落之王"
+        };
+        // Every tier from 8 up shares the last name, so a pvcIndex of 80 or more cannot index past
+        // the array.
+        if (nmX < 8)
+        {
+            nameTxt.text = strs[nmX];
+        }
+        else
+        {
+            nameTxt.text = strs[8];
+        }
+        print("**" + GameManager.data.pvcIndex.ToString() + "***"+lv0.ToString() +":"+ nmX.ToString());
+    }
+}
