@@ -26,6 +26,8 @@ public class StartMene : MonoBehaviour
         start.onClick.AddListener(StartBtn);
         about.onClick.AddListener(About);
         logBtn.onClick.AddListener(LogIn);
+        contine.onClick.AddListener(Continue);
+        exit.onClick.AddListener(Exit);
        
     }
 

@@ -11,7 +11,7 @@ public class UIManager
         go.GetComponent<Pop>().Init(d);
         AudioManager.Instance.PlayEfm("click");
     }
-    public static void ShowPanel(PanelType type, object data)
+    public static void ShowPanel(PanelType type, object data = null)
     {
         // The prefab file name must match the PanelType enum name exactly.
         GameObject go = GameObject.Instantiate(Resources.Load<GameObject>(Const.panelFloder + type.ToString()));

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The game keeps static state, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts the host's scene "start" with its own save folder and a seeded Random, and fails
+/// when the game logged an error.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected GameTest()
+    {
+        var dir = Path.Combine(Path.GetTempPath(), "tribe-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(dir, "data"));
+        Engine.Reset();
+        GameManager.data = new PlayerData();
+        GameManager.msgCache = new List<MessageData>();
+        GameManager.bridgeData = null;
+        GameManager.meBridgeData = GameManager.enemyBridgeData = null;
+        GameManager.BattleOverBridgeData = GameManager.BattleOverBridgeDataskill = null;
+        AudioManager.Instance = null;
+        UnityEngine.Random.InitState(7);
+        GameHost.Register();
+        SceneManager.LoadScene("start");
+        Engine.Frame();
+    }
+
+    public void Dispose() => Assert.Empty(Engine.Errors);
+
+    protected static PlayerData Data => GameManager.data;
+    protected static string Screen => Engine.Show();
+
+    protected static void Click(string name) => Engine.Click(name);
+
+    /// <summary>Logs in as a new player and clicks through the opening story and tutorial.</summary>
+    protected static void NewGame(string name = "小明")
+    {
+        Engine.Type("ipf", name);
+        Click("logBtn");
+        SkipStory();
+        CloseAll();
+    }
+
+    /// <summary>Clicks the story panel on, a line a second, until it closes.</summary>
+    protected static void SkipStory()
+    {
+        while (Exists("go(Clone)"))
+        {
+            Click("btn");
+            Engine.Wait(1);
+        }
+    }
+
+    /// <summary>Answers every pop with its OK button, the newest first.</summary>
+    protected static void CloseAll()
+    {
+        while (Exists("okBtn")) Click("okBtn");
+    }
+
+    protected static bool Exists(string name)
+    {
+        try { Engine.Find(name); return true; }
+        catch (ArgumentException) { return false; }
+    }
+
+    protected static T Find<T>(string name) => Engine.Find(name).GetComponent<T>();
+}
