@@ -18,7 +18,6 @@ public class BattleManager : MonoBehaviour
 
     public GameMsgWindow msgWin;
     public Button speedBtn;
-    public Text speedTxt;
 
     //开战时的兵力，治疗不能超过它
     Dictionary<DotData, int> startHp = new Dictionary<DotData, int>();
@@ -38,11 +37,11 @@ public class BattleManager : MonoBehaviour
         Time.timeScale = 1;
         //激活了战斗倍速才有倍速按钮
         speedBtn.gameObject.SetActive(GameManager.data.speedActived);
-        speedTxt.text = "x1";
+        speedBtn.GetComponent<Text>().text = "x1";
         speedBtn.onClick.AddListener(() =>
         {
             Time.timeScale = Time.timeScale == 1 ? 2 : 1;
-            speedTxt.text = "x" + Time.timeScale;
+            speedBtn.GetComponent<Text>().text = "x" + Time.timeScale;
         });
     }
 

@@ -18,8 +18,13 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         var dir = Path.Combine(Path.GetTempPath(), "tribe-tests", Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(dir, "data"));
+        Boot();
+    }
+
+    /// <summary>Starts the game as a new launch would: nothing in memory, the save folder kept.</summary>
+    protected static void Boot()
+    {
         Engine.Reset();
         GameManager.data = new PlayerData();
         GameManager.msgCache = new List<MessageData>();
@@ -39,6 +44,13 @@ public abstract class GameTest : IDisposable
     protected static string Screen => Engine.Show();
 
     protected static void Click(string name) => Engine.Click(name);
+
+    /// <summary>Clicks a button the screen shows under a name it shares with others.</summary>
+    protected static void Press(UnityEngine.UI.Button button)
+    {
+        button.onClick.Invoke();
+        Engine.Frame();
+    }
 
     /// <summary>Logs in as a new player and clicks through the opening story and tutorial.</summary>
     protected static void NewGame(string name = "小明")
