@@ -77,6 +77,38 @@ public abstract class GameTest : IDisposable
         while (Exists("okBtn")) Click("okBtn");
     }
 
+    /// <summary>Plenty of everything, so a test reaches the rule it is about.</summary>
+    protected static void Rich()
+    {
+        Data.attribute.population = 100000;
+        Data.attribute.food = Data.attribute.meat = Data.attribute.fruit = 10000000;
+        Data.attribute.hireCard = 100;
+        Data.attribute.XingDongLi = 1000;
+    }
+
+    /// <summary>Every main page button, as the totem's levels would have unlocked them.</summary>
+    protected static void Unlock()
+    {
+        Data.btns = new ButtonData { build = true, system = true, hero = true, search = true, help = true, friend = true, achievement = true, skill = true, animl = true };
+        MainPage.Instance.RefreshButton();
+    }
+
+    /// <summary>The open panel of that type, the newest one on top.</summary>
+    protected static T Panel<T>(PanelType type) => Find<T>(type + "(Clone)");
+
+    /// <summary>Accepts every entry of the week panel, closing their pops; returns what each said.</summary>
+    protected static List<string> Walk()
+    {
+        var seen = new List<string>();
+        while (Exists("weekPanel(Clone)"))
+        {
+            seen.Add(Panel<WeekPanel>(PanelType.weekPanel).content.text);
+            Click("ok");
+            CloseAll();
+        }
+        return seen;
+    }
+
     protected static bool Exists(string name)
     {
         try { Engine.Find(name); return true; }
