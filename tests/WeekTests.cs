@@ -160,6 +160,23 @@ public class WeekTests : GameTest
     }
 
     [Fact]
+    public void WeeklyLocksOpenAgainNextWeek()
+    {
+        NewGame();
+        Calm();
+        Data.enemies.Add(ConfigData.GetEnemy("ymr"));
+        Data.enemies[0].isInteracted = true;
+        Data.buildings.ForEach(b => b.isDoFunc = true);
+        Data.heros[0].trained = Data.heros[0].isSearched = true;
+        Data.attribute.XingDongLi = 3;
+        Click("nextWeekbtn");
+        Assert.False(Data.enemies[0].isInteracted);
+        Assert.All(Data.buildings, b => Assert.False(b.isDoFunc));
+        Assert.False(Data.heros[0].trained || Data.heros[0].isSearched);
+        Assert.Equal(180, Data.attribute.XingDongLi);
+    }
+
+    [Fact]
     public void AnEmptyTribeEndsTheGame()
     {
         NewGame();

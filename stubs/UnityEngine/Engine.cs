@@ -401,10 +401,11 @@ namespace UnityEngine
         }
 
         /// <summary>Drags one object onto another: the pointer ends at the target's position.</summary>
-        public static void Drag(string target, string onto)
+        public static void Drag(string target, string onto) => Drag(Find(target), Find(onto));
+
+        public static void Drag(GameObject go, GameObject onto)
         {
-            var go = Find(target);
-            Input.mousePosition = Find(onto).transform.position;
+            Input.mousePosition = onto.transform.position;
             var pointer = new PointerEventData { position = Input.mousePosition };
             foreach (var c in go.components.ToArray())
             {
