@@ -400,19 +400,21 @@ namespace UnityEngine
             Frame();
         }
 
-        /// <summary>Drags one object onto another: the pointer ends at the target's position.</summary>
+        /// <summary>
+        /// Drags one object onto another: the pointer ends at the target's position. As in Unity, a
+        /// button that was pressed and dragged gets its click on release, before OnEndDrag.
+        /// </summary>
         public static void Drag(string target, string onto) => Drag(Find(target), Find(onto));
 
         public static void Drag(GameObject go, GameObject onto)
         {
             Input.mousePosition = onto.transform.position;
             var pointer = new PointerEventData { position = Input.mousePosition };
-            foreach (var c in go.components.ToArray())
-            {
-                UnityEventBase.Call(() => (c as IBeginDragHandler)?.OnBeginDrag(pointer));
-                UnityEventBase.Call(() => (c as IDragHandler)?.OnDrag(pointer));
-                UnityEventBase.Call(() => (c as IEndDragHandler)?.OnEndDrag(pointer));
-            }
+            var handlers = go.components.ToArray();
+            foreach (var c in handlers) UnityEventBase.Call(() => (c as IBeginDragHandler)?.OnBeginDrag(pointer));
+            foreach (var c in handlers) UnityEventBase.Call(() => (c as IDragHandler)?.OnDrag(pointer));
+            foreach (var c in handlers.OfType<Button>()) c.onClick.Invoke();
+            foreach (var c in handlers) UnityEventBase.Call(() => (c as IEndDragHandler)?.OnEndDrag(pointer));
             Frame();
         }
         #endregion
