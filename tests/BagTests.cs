@@ -8,8 +8,7 @@ public class BagTests : GameTest
         NewGame();
         Data.skills.Add(ConfigData.GetSkill("BA01"));
         Data.skills.Add(ConfigData.GetSkill("AC01"));
-        Data.btns.skill = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("bagBtn");
         var icons = Panel<BagPanel>(PanelType.bagPanel).itemCotainer.GetComponentsInChildren<BagIcon>(true);
         Assert.Equal(new[] { "投石", ConfigData.GetSkill("AC01").Name }, System.Array.ConvertAll(icons, i => i.nameTxt.text));

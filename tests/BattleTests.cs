@@ -30,8 +30,7 @@ public class BattleTests : GameTest
         NewGame();
         Data.heros[0].hp = Data.heros[0].maxHp = 2000;
         Data.enemies.Add(ConfigData.GetEnemy("ymr"));
-        Data.btns.friend = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("enemiesBtn");
         Click("lookBtn");
         Click("attack");

@@ -36,8 +36,7 @@ public class BeastTests : GameTest
         NewGame();
         Data.boss = new System.Collections.Generic.List<BossData> { GameManager.GetBoss(1) };
         Data.boss[0].isOvercomed = true;
-        Data.btns.animl = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("animalBtn");
         Click("lookBtn");
         Assert.True(Panel<BossDetailPanel>(PanelType.bossDetail).isOvercomedTipGo.activeSelf);

@@ -20,8 +20,7 @@ public class BuildingTests : GameTest
     {
         NewGame();
         Data.attribute.population = 600;
-        Data.btns.build = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("buildingBtn");
         Assert.Equal(7, Panel<BuildingPanel>(PanelType.buildingPanel).gos.Count);
         Assert.False(Item(0).lockGo.activeSelf);
@@ -61,8 +60,7 @@ public class BuildingTests : GameTest
         Data.attribute.population = 100;
         Data.attribute.food = 0;
         Data.attribute.meat = 0;
-        Data.btns.build = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("buildingBtn");
         UpgradeTotem();
         Assert.Contains("以下资源不够:粮食、肉、人口、", Screen);
@@ -76,8 +74,7 @@ public class BuildingTests : GameTest
     {
         NewGame();
         Rich();
-        Data.btns.build = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("buildingBtn");
         int[] max = { 0, 0, 200, 220, 240, 260, 280, 290, 300, 310, 320 };
         for (var lv = 2; lv <= 10; lv++)

@@ -6,8 +6,7 @@ public class CodeTests : GameTest
     /// <summary>Opens the code panel from the system panel's activation button and enters a code.</summary>
     static void Redeem(string code)
     {
-        Data.btns.system = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("systemBtn");
         Click("activeBtn");
         Engine.Type("ipf", code);

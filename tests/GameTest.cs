@@ -15,9 +15,10 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
+    readonly string dir = Path.Combine(Path.GetTempPath(), "tribe-tests", Guid.NewGuid().ToString("N"));
+
     protected GameTest()
     {
-        var dir = Path.Combine(Path.GetTempPath(), "tribe-tests", Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(dir, "data"));
         Boot();
     }
@@ -38,7 +39,11 @@ public abstract class GameTest : IDisposable
         Engine.Frame();
     }
 
-    public void Dispose() => Assert.Empty(Engine.Errors);
+    public void Dispose()
+    {
+        if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        Assert.Empty(Engine.Errors);
+    }
 
     protected static PlayerData Data => GameManager.data;
     protected static string Screen => Engine.Show();

@@ -8,8 +8,7 @@ public class HeroTests : GameTest
     /// <summary>Opens the soldier panel and the detail of the hero at that place in the list.</summary>
     static HeroDetailPanel OpenHero(int index)
     {
-        Data.btns.hero = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("soilderBtn");
         Press(Panel<HeroPanel>(PanelType.soilderPanel).heroItemList[index].GetComponent<HeroIcon>().btn);
         return Panel<HeroDetailPanel>(PanelType.HeroDetailPanel);
@@ -140,8 +139,7 @@ public class HeroTests : GameTest
     {
         NewGame();
         Hupang.hp = 40;
-        Data.btns.hero = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("soilderBtn");
         Click("oneKeyHireBtn");
         Assert.Contains("未激活", Screen);
@@ -157,8 +155,7 @@ public class HeroTests : GameTest
         Data.onekeyHire = true;
         Data.attribute.population = 2000;
         Hupang.hp = 40;
-        Data.btns.hero = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("soilderBtn");
         Click("oneKeyHireBtn");
         Assert.Contains("即将花费人口*60、金币*60、肉*60、粮食*600", Screen);

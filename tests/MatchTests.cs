@@ -6,9 +6,14 @@ public class MatchTests : GameTest
 {
     static void Check()
     {
-        Data.btns.help = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("helpBtn");
+        Recheck();
+    }
+
+    /// <summary>The match button: the check takes a second.</summary>
+    static void Recheck()
+    {
         Click("changeBtn");
         Engine.Wait(1);
     }
@@ -24,20 +29,17 @@ public class MatchTests : GameTest
         CloseAll();
         Data.heros[0].attack = 300;
         Data.attribute.XingDongLi = 99;
-        Click("changeBtn");
-        Engine.Wait(1);
+        Recheck();
         Assert.Contains("行动力不足，需要100行动力", Screen);
         CloseAll();
         Data.attribute.XingDongLi = 100;
         Data.attribute.hireCard = 9;
-        Click("changeBtn");
-        Engine.Wait(1);
+        Recheck();
         Assert.Contains("部落令牌不足，需要10部落令牌", Screen);
         CloseAll();
         Data.attribute.hireCard = 10;
         Data.attribute.fruit = 4999;
-        Click("changeBtn");
-        Engine.Wait(1);
+        Recheck();
         Assert.Contains("金币不足，需要5000金币", Screen);
         Assert.DoesNotContain("No.", Screen);
     }
@@ -77,8 +79,7 @@ public class MatchTests : GameTest
     public void OnlineBattleIsInDevelopment()
     {
         NewGame();
-        Data.btns.help = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("matchingGoad");
         Click("onlineBattleBtn");
         Assert.Contains("开发中", Screen);

@@ -8,8 +8,7 @@ public class PreBattleTests : GameTest
     static PreBattlePane AgainstTheNearbyTribe()
     {
         Data.enemies.Add(ConfigData.GetEnemy("ymr"));
-        Data.btns.friend = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("enemiesBtn");
         Click("lookBtn");
         Click("attack");
@@ -86,8 +85,7 @@ public class PreBattleTests : GameTest
         NewGame();
         Rich();
         for (var i = 0; i < 9; i++) Data.heros.Add(ConfigData.GetLeveledHero(ConfigData.heros[i % 8].id, 1));
-        Data.btns.help = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("helpBtn");
         Click("changeBtn");
         Engine.Wait(1);

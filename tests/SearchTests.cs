@@ -6,8 +6,7 @@ public class SearchTests : GameTest
 {
     static SearchPanel OpenSearch()
     {
-        Data.btns.search = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("searchBtn");
         return Panel<SearchPanel>(PanelType.searchPanel);
     }

@@ -5,8 +5,7 @@ public class SystemTests : GameTest
 {
     static void OpenSystem()
     {
-        Data.btns.system = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("systemBtn");
     }
 

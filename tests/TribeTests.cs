@@ -6,8 +6,7 @@ public class TribeTests : GameTest
 {
     static FriendDetailPanel OpenTribe(string id)
     {
-        Data.btns.friend = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("enemiesBtn");
         var items = Panel<FriendPanel>(PanelType.friendPanel).itemCoutainer.GetComponentsInChildren<FriendItem>(true);
         Press(items[Data.enemies.FindIndex(e => e.id == id)].lookBtn);
@@ -28,8 +27,7 @@ public class TribeTests : GameTest
         Data.enemies[2].relationshipValue = 95;
         Data.enemies[3].relationshipValue = 95;
         Data.enemies[3].isOvercomed = true;
-        Data.btns.friend = true;
-        MainPage.Instance.RefreshButton();
+        Unlock();
         Click("enemiesBtn");
         var badges = Panel<FriendPanel>(PanelType.friendPanel).itemCoutainer.GetComponentsInChildren<FriendItem>(true)
             .Select(i => (i.good.activeSelf ? "good" : "") + (i.bad.activeSelf ? "bad" : "") + (i.overcomed.activeSelf ? "overcomed" : ""));
