@@ -402,7 +402,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Drags one object onto another: the pointer ends at the target's position. As in Unity, a
-        /// button that was pressed and dragged gets its click on release, before OnEndDrag.
+        /// button that was pressed and dragged along gets its click on release, before OnEndDrag.
         /// </summary>
         public static void Drag(string target, string onto) => Drag(Find(target), Find(onto));
 
@@ -413,7 +413,8 @@ namespace UnityEngine
             var handlers = go.components.ToArray();
             foreach (var c in handlers) UnityEventBase.Call(() => (c as IBeginDragHandler)?.OnBeginDrag(pointer));
             foreach (var c in handlers) UnityEventBase.Call(() => (c as IDragHandler)?.OnDrag(pointer));
-            foreach (var c in handlers.OfType<Button>()) c.onClick.Invoke();
+            if (handlers.Any(c => c is IDragHandler))
+                foreach (var c in handlers.OfType<Button>()) c.onClick.Invoke();
             foreach (var c in handlers) UnityEventBase.Call(() => (c as IEndDragHandler)?.OnEndDrag(pointer));
             Frame();
         }
