@@ -16,7 +16,7 @@ namespace UnityEngine
     public static class Engine
     {
         /// <summary>Game time of one frame at timeScale 1.</summary>
-        public const float FrameTime = 0.02f;
+        const float FrameTime = 0.02f;
         internal const double Epsilon = 1e-4;
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
@@ -42,7 +42,7 @@ namespace UnityEngine
         /// <summary>Every error and exception logged, so a test fails when a job logged one.</summary>
         public static readonly List<string> Errors = new List<string>();
         public static bool QuitRequested { get; internal set; }
-        public static string PendingScene { get; internal set; }
+        internal static string PendingScene { get; set; }
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
 
