@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -30,7 +29,7 @@ public class BattleManager : MonoBehaviour
         Instance = this;
         eData = GameManager.enemyBridgeData as EnemyData;
         meData = GameManager.meBridgeData as List<DotData>;
-        foreach (var d in meData.Concat(eData.heros))
+        foreach (var d in All())
         {
             startHp[d] = d.data.hp;
         }
@@ -64,7 +63,20 @@ public class BattleManager : MonoBehaviour
     {
         round++;
         //速度高的先行动，速度相同己方先
-        var order = meData.Concat(eData.heros).Where(d => d.data.hp > 0).OrderByDescending(d => d.data.speed).ToList();
+        List<DotData> order = new List<DotData>();
+        foreach (var d in All())
+        {
+            if (d.data.hp <= 0)
+            {
+                continue;
+            }
+            int i = 0;
+            while (i < order.Count && order[i].data.speed >= d.data.speed)
+            {
+                i++;
+            }
+            order.Insert(i, d);
+        }
         foreach (var d in order)
         {
             if (d.data.hp <= 0)
@@ -106,7 +118,7 @@ public class BattleManager : MonoBehaviour
                     list = Near(target, enemies);
                     break;
                 case SkillType.eAll:
-                    list = enemies.Where(e => e.data.hp > 0).ToList();
+                    list = enemies.FindAll(e => e.data.hp > 0);
                     break;
                 case SkillType.meSingle:
                     list.Add(d);
@@ -115,7 +127,7 @@ public class BattleManager : MonoBehaviour
                     list = Near(d, friends);
                     break;
                 case SkillType.meAll:
-                    list = friends.Where(e => e.data.hp > 0).ToList();
+                    list = friends.FindAll(e => e.data.hp > 0);
                     break;
             }
             bool heal = s.type == SkillType.meSingle || s.type == SkillType.meRound || s.type == SkillType.meAll;
@@ -123,7 +135,7 @@ public class BattleManager : MonoBehaviour
             {
                 t.data.hp = heal ? Mathf.Min(t.data.hp + num, startHp[t]) : Mathf.Max(t.data.hp - num, 0);
             }
-            msgWin.Add(string.Format("{0}发动【{1}】，{2}兵力{3}{4}", d.data.Name, s.Name, string.Join("、", list.Select(t => t.data.Name)), heal ? "+" : "-", num), isMe, true);
+            msgWin.Add(string.Format("{0}发动【{1}】，{2}兵力{3}{4}", d.data.Name, s.Name, string.Join("、", list.ConvertAll(t => t.data.Name)), heal ? "+" : "-", num), isMe, true);
         }
         DotData e2 = Target(d, enemies, isMe);
         if (e2 == null)
@@ -140,18 +152,42 @@ public class BattleManager : MonoBehaviour
     /// </summary>
     DotData Target(DotData d, List<DotData> enemies, bool isMe)
     {
-        return enemies.Where(e => e.data.hp > 0).OrderBy(e => e.Y == d.Y ? 0 : 1).ThenBy(e => isMe ? e.X : 5 - e.X).FirstOrDefault();
+        DotData target = null;
+        int best = 0;
+        foreach (var e in enemies)
+        {
+            int rank = (e.Y == d.Y ? 0 : 10) + (isMe ? e.X : 5 - e.X);
+            if (e.data.hp > 0 && (target == null || rank < best))
+            {
+                target = e;
+                best = rank;
+            }
+        }
+        return target;
     }
 
     //目标和它周围一格的活着的将领
     List<DotData> Near(DotData center, List<DotData> side)
     {
-        return side.Where(e => e.data.hp > 0 && Mathf.Abs(e.X - center.X) <= 1 && Mathf.Abs(e.Y - center.Y) <= 1).ToList();
+        return side.FindAll(e => e.data.hp > 0 && Mathf.Abs(e.X - center.X) <= 1 && Mathf.Abs(e.Y - center.Y) <= 1);
     }
 
     int Troops(List<DotData> side)
     {
-        return side.Sum(d => d.data.hp);
+        int t = 0;
+        foreach (var d in side)
+        {
+            t += d.data.hp;
+        }
+        return t;
+    }
+
+    //双方所有将领，己方在前
+    List<DotData> All()
+    {
+        List<DotData> all = new List<DotData>(meData);
+        all.AddRange(eData.heros);
+        return all;
     }
 
     /// <summary>
@@ -213,6 +249,7 @@ public class BattleManager : MonoBehaviour
     {
         isOver = true;
         Time.timeScale = 1;
+        speedBtn.gameObject.SetActive(false);
         foreach (var d in meData)
         {
             foreach (var h in GameManager.data.heros)
@@ -266,7 +303,11 @@ public class BattleManager : MonoBehaviour
                 enemy.isOvercomed = true;
             }
         }
-        int lost = meData.Sum(d => startHp[d]) - Troops(meData);
+        int lost = 0;
+        foreach (var d in meData)
+        {
+            lost += startHp[d] - d.data.hp;
+        }
         string endStr = string.Format("与【{0}】的战斗{1}，损失兵力{2}", eData.Name, isWin ? "胜利了" : "失败了", lost);
         Util.Save();
         UIManager.ShowPanel(PanelType.endBattlePanel, new BattleData { isWin = isWin, mes = meData, enemies = eData.heros, endStr = endStr });

@@ -35,6 +35,16 @@ public class PreBattle_Icon : MonoBehaviour, IDragHandler, IEndDragHandler
             transform.localPosition = Vector3.zero;
             return;
         }
+        //格子上原来的将领下阵，回到下方
+        foreach (var item in PreBattlePane.Instance.heroImgs)
+        {
+            PreBattle_Icon other = item.icon;
+            if (other.currentDot != null && other.currentDot.X == dot.x && other.currentDot.Y == dot.y)
+            {
+                other.currentDot = null;
+                other.transform.localPosition = Vector3.zero;
+            }
+        }
         HeroData hero = transform.parent.GetComponent<PreBattle_IconImg>().data;
         PreBattlePane.Instance.SetIn(dot.x, dot.y, hero);
         transform.position = dot.transform.position;

@@ -71,6 +71,7 @@ public class BattleTests : GameTest
         Assert.NotEmpty(Log);
         Engine.Wait(15);
         Assert.True(Exists("endBattlePanel(Clone)"));
+        Assert.False(Exists("speedBtn"));
         Assert.Equal(1, Time.timeScale);
     }
 

@@ -48,6 +48,22 @@ public class PreBattleTests : GameTest
     }
 
     [Fact]
+    public void ADropOnATakenCellSendsItsHeroBack()
+    {
+        NewGame();
+        Data.heros.Add(ConfigData.GetLeveledHero("zs", 1));
+        var pane = AgainstTheNearbyTribe();
+        var first = pane.heroImgs[0].icon;
+        Engine.Drag(first.gameObject, Engine.Find("meDot41"));
+        Engine.Drag(pane.heroImgs[1].icon.gameObject, Engine.Find("meDot41"));
+        Assert.Null(first.currentDot);
+        Assert.Equal(Vector3.zero, first.transform.localPosition);
+        Engine.Drag(first.gameObject, Engine.Find("meDot42"));
+        Assert.Equal("zs", pane.meData.Single(d => d.X == 4 && d.Y == 1).data.id);
+        Assert.Equal("总兵力：200", pane.meTotol.text);
+    }
+
+    [Fact]
     public void LineupsSaveUseAndReplace()
     {
         NewGame();
@@ -84,7 +100,7 @@ public class PreBattleTests : GameTest
     {
         NewGame();
         Rich();
-        for (var i = 0; i < 9; i++) Data.heros.Add(ConfigData.GetLeveledHero(ConfigData.heros[i % 8].id, 1));
+        for (var i = 0; i < 9; i++) Data.heros.Add(ConfigData.GetLeveledHero(ConfigData.heros[i + 1].id, 1));
         Unlock();
         Click("helpBtn");
         Click("changeBtn");
