@@ -74,6 +74,11 @@ public static class GameHost
                 active.AddComponent<Button>();
                 active.AddComponent<Active_speed>();
                 break;
+            case BagDetail detail:
+                // The buttons that take a skill off its hero stand inside btns.
+                detail.up.transform.SetParent(detail.btns.transform, false);
+                detail.down.transform.SetParent(detail.btns.transform, false);
+                break;
             case PreBattlePane pane:
                 Grid(go, pane.eDots, "eDot", 600);
                 Grid(go, pane.meDots, "meDot", 0);
@@ -131,7 +136,15 @@ public static class GameHost
         var root = go.AddComponent<T>();
         wire?.Invoke(root);
         foreach (var window in go.GetComponentsInChildren<Window>(true))
+        {
             Unset(ref window.rootGo);
+            // Their own Awake hides Window.Awake, so nothing would wire a close button: the scene had none.
+            if (window is InfoWindow || window is MainPageMsgWindow || window is GameMsgWindow)
+            {
+                UnityEngine.Object.Destroy(window.closeBtn.gameObject);
+                window.closeBtn = null;
+            }
+        }
         go.SetActive(true);
     }
 

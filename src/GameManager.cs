@@ -1310,6 +1310,7 @@ public class GameManager : MonoBehaviour {
             PopType.hero, () => {
                 System.IO.File.Delete(Application.persistentDataPath + "\\papertribe");
                 GameManager.data = new PlayerData();
+                GameManager.msgCache.Clear();
                 SceneManager.LoadScene("start");
                 AudioManager.Instance.PlayEfm("gapover");
             }, "好的吧", "不了", null));

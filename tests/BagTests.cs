@@ -17,5 +17,6 @@ public class BagTests : GameTest
         Assert.Equal("投石", detail.nameTxt.text);
         Assert.Equal("触发概率:35 % ", detail.gailv.text);
         Assert.False(detail.btns.activeSelf);
+        Assert.False(Exists("down"));
     }
 }

@@ -180,6 +180,9 @@ public class WeekTests : GameTest
     public void AnEmptyTribeEndsTheGame()
     {
         NewGame();
+        Click("nextWeekbtn");
+        Walk();
+        Assert.Contains("这周收益", Screen);
         Data.attribute.population = 0;
         Click("nextWeekbtn");
         Assert.Contains("部落人数少于0，游戏结束", Screen);
@@ -188,5 +191,7 @@ public class WeekTests : GameTest
         Assert.True(Exists("StartMene"));
         Assert.False(Exists("MainPage"));
         Assert.Null(Data.attribute);
+        NewGame("小红");
+        Assert.DoesNotContain("这周收益", Screen);
     }
 }
