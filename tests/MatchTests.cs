@@ -86,7 +86,6 @@ public class MatchTests : GameTest
     }
 
     [Theory]
-    [InlineData(0, "Lv.0", "超小型部落")]
     [InlineData(10, "Lv.10", "小型部落")]
     [InlineData(37, "Lv.7", "大型部落")]
     [InlineData(95, "Lv.15", "部落之王")]

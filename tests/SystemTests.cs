@@ -59,7 +59,8 @@ public class SystemTests : GameTest
         Assert.True(Exists("StartMene"));
         Assert.False(Exists("MainPage"));
         Click("contine");
-        Assert.Equal("小明部落", MainPage.Instance.signTxt.text);
+        Assert.False(Exists("StartMene"));
+        Assert.Equal("小明部落", Find<MainPage>("MainPage").signTxt.text);
     }
 
     [Fact]

@@ -69,7 +69,6 @@ namespace UnityEngine
         internal static double now;
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
-        public static float time => (float)now;
     }
 
     public static class Random
@@ -80,20 +79,11 @@ namespace UnityEngine
 
         /// <summary>max is excluded; equal bounds give min.</summary>
         public static int Range(int min, int max) => max > min ? min + rng.Next(max - min) : min;
-
-        /// <summary>Both bounds included.</summary>
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
     }
 
     public static class Debug
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
-
-        public static void LogError(object message)
-        {
-            Console.Error.WriteLine("Error: " + message);
-            Engine.Errors.Add(message?.ToString());
-        }
 
         public static void LogException(Exception exception)
         {
@@ -150,8 +140,6 @@ namespace UnityEngine
 
     public static class Resources
     {
-        public static Object Load(string path) => Load(path, typeof(Object));
-
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
         /// <summary>Texts from Resources/ beside the assemblies, prefabs from the registered table, placeholders for art.</summary>
