@@ -33,6 +33,10 @@ public class BuildingDetailPanel : PanelBase
         {
             redDot.SetActive(true);
         }
+        else
+        {
+            redDot.SetActive(false);
+        }
 
         id = d.id;
         img.texture = Resources.Load<Texture>(Const.buildingFloderPath + d.id);
@@ -350,6 +354,10 @@ public class BuildingDetailPanel : PanelBase
         if (d.Lv == 10)
         {
             upBtn.gameObject.SetActive(false);
+        }
+        else
+        {
+            upBtn.gameObject.SetActive(true);
         }
     }
 }

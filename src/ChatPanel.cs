@@ -30,9 +30,10 @@ public class ChatPanel : PanelBase
             img.texture = Resources.Load<Texture>(Const.friendIconFloderPath + aChatData.friend);
         }
         btn.onClick.RemoveAllListeners();
-        // The first line is shown right away, and later lines on clicks.
-        Show();
+        // Later lines come on clicks and the first is shown right away; Show rebinds the button
+        // when that line is already the last.
         btn.onClick.AddListener(Show);
+        Show();
     }
 
     void Show()

@@ -110,10 +110,11 @@ public class ConfigData : MonoBehaviour {
 	//获取一个等级的英雄（生命值根据等级而提高）
 	public static HeroData GetLeveledHero(string id,int lv){
 		HeroData hero = GetHero(id);
-		// The base hp is replaced, not added to, by the hp from the level table. maxHp is left as
-		// loaded, which is 1 for player heroes. A level missing from heroUps makes GetHeroUpData
-		// return null and this line throws. An unknown id throws one line earlier.
+		// The base hp is replaced, not added to, by the hp from the level table, and so is maxHp.
+		// A level missing from heroUps makes GetHeroUpData return null and this line throws. An
+		// unknown id throws one line earlier.
 		hero.hp = GetHeroUpData(lv).hp;
+		hero.maxHp = hero.hp;
 		hero.Lv = lv;
 		// Each stat grows linearly from level 1. For example, attack 10 with atkAc 3 at lv 5 gives
 		// 10 + 3*4 = 22. Level 1 leaves the base values unchanged.
@@ -248,11 +249,9 @@ public class ConfigData : MonoBehaviour {
 				data.maxHp = 1;
 				string skillId = items[13];
 				data.skill_1 = GetSkill(skillId);
-				// GetSkill returns a clone, so this sets belong on a throwaway copy and the entry
-				// in skills keeps its value. skill_1 is a separate clone and also does not get
-				// belong here. If the skill id is unknown, GetSkill returns null and this line
-				// throws.
-				GetSkill(skillId).belong = data.id;
+				// The hero's own clone of its skill records its owner; the entry in skills stays
+				// free. If the skill id is unknown, GetSkill returns null and this line throws.
+				data.skill_1.belong = data.id;
 				// Slot 2 starts unlocked and slot 3 locked for player heroes. Enemy heroes have
 				// both locked.
 				data.skill_2 = new SkillData (){isLock = false};
@@ -286,9 +285,8 @@ public class ConfigData : MonoBehaviour {
 				data.maxHp = int.Parse(items[9]);
 				string skillId = items[3];
 				data.skill_1 = GetSkill(skillId);
-				// Same as in InitHeroData: belong is set on a discarded clone, so neither skills
-				// nor skill_1 gets it.
-				GetSkill(skillId).belong = data.id;
+				// Same as in InitHeroData: skill_1 records its owner.
+				data.skill_1.belong = data.id;
 				data.skill_2 = new SkillData (){isLock = true};
 				data.skill_3 = new SkillData (){isLock = true};
 				eHeros.Add (data);

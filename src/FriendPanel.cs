@@ -10,18 +10,22 @@ public class FriendPanel : PanelBase
 
     public override void Init (object data)
     {
-        base.Init (data);
         items                     = new List<GameObject> ();
+        base.Init (data);
     }
 
     public override void Refresh (object data)
     {
         base.Refresh (data);
 
-        // Each Refresh instantiates a fresh row per tribe without removing existing children.
+        // Each Refresh removes the rows of the previous one and instantiates a fresh row per tribe.
+        foreach (var old in items)
+            Destroy (old);
+        items.Clear ();
         foreach (var d in data as List<EnemyData>)
         {
             var it = Instantiate (friendItemPrefab, itemCoutainer.transform, false);
+            items.Add (it);
             it.GetComponent<FriendItem> ().Init (d);
             it.SetActive (true);
         }

@@ -659,7 +659,7 @@ public class GameManager : MonoBehaviour {
             item.trained = false;
 
             if (UnityEngine.Random.Range(0, 100) < 20) {
-                item.talked = true;
+                item.talked = false;
             } else {
                 item.talked = true;
             }
@@ -723,6 +723,10 @@ public class GameManager : MonoBehaviour {
                         string.Format("·金币↑：{0}\n", data.attribute.fruit_income) +
                         string.Format("·肉↑：{0}\n", data.attribute.meat_income);
 
+        // The week's entry list starts here. Anything NextMonth or NextYear adds must come after
+        // this call. Everything added below is for this week only.
+        wd = new List<WeekListData>();
+
         // Ends the weekly step when nobody is left. The popup is the only game-over path here.
         if (GameManager.data.attribute.population <= 0) {
             GameOver();
@@ -756,9 +760,6 @@ public class GameManager : MonoBehaviour {
             UIManager.ShowPanel(PanelType.storyPanel, ConfigData.GetStory("1000r"));
         }
 
-        // The week's entry list starts here. Anything NextMonth or NextYear adds must come after
-        // this call. Everything added below is for this week only.
-        wd = new List<WeekListData>();
 
 
    
@@ -2086,7 +2087,7 @@ public class GameManager : MonoBehaviour {
                 DotData d = new DotData();
                 d.X = 1;
                 d.Y = item.Y;
-                HeroData h = hs[UnityEngine.Random.Range(0, hs.Length - 1)];
+                HeroData h = hs[UnityEngine.Random.Range(0, hs.Length)];
                 d.data = ConfigData.GetLeveledHero(h.id, item.data.Lv);
 
                 enemyData.heros.Add(d);
@@ -2095,7 +2096,7 @@ public class GameManager : MonoBehaviour {
                 DotData d = new DotData();
                 d.X = item.X + 1;
                 d.Y = item.Y;
-                HeroData h = hs[UnityEngine.Random.Range(0, hs.Length - 1)];
+                HeroData h = hs[UnityEngine.Random.Range(0, hs.Length)];
                 d.data = ConfigData.GetLeveledHero(h.id, item.data.Lv);
                 enemyData.heros.Add(d);
 
@@ -2129,19 +2130,19 @@ public class GameManager : MonoBehaviour {
                 DotData d = new DotData();
                 d.X = 1;
                 d.Y = item.Y;
-                HeroData h = hs[UnityEngine.Random.Range(0, hs.Length - 1)];
+                HeroData h = hs[UnityEngine.Random.Range(0, hs.Length)];
                 d.data = ConfigData.GetLeveledHero(h.id, item.data.Lv);
                 // The skill version also puts a random obtainable skill in slot 2.
-                d.data.skill_2 = ss[UnityEngine.Random.Range(0, ss.Length - 1)];
+                d.data.skill_2 = ss[UnityEngine.Random.Range(0, ss.Length)];
                 enemyData.heros.Add(d);
                 s += string.Format("x:{0}+y:{1}+{2}\n", d.X, d.Y, d.data.Name);
             } else {
                 DotData d = new DotData();
                 d.X = item.X + 1;
                 d.Y = item.Y;
-                HeroData h = hs[UnityEngine.Random.Range(0, hs.Length - 1)];
+                HeroData h = hs[UnityEngine.Random.Range(0, hs.Length)];
                 d.data = ConfigData.GetLeveledHero(h.id, item.data.Lv);
-                d.data.skill_2 = ss[UnityEngine.Random.Range(0, ss.Length - 1)];
+                d.data.skill_2 = ss[UnityEngine.Random.Range(0, ss.Length)];
                 enemyData.heros.Add(d);
 
                 s += string.Format("x:{0}+y:{1}+{2}\n", d.X, d.Y, d.data.Name);
@@ -2171,21 +2172,21 @@ public class GameManager : MonoBehaviour {
                 DotData d = new DotData();
                 d.X = 1;
                 d.Y = item.Y;
-                HeroData h = hs[UnityEngine.Random.Range(0, hs.Length - 1)];
+                HeroData h = hs[UnityEngine.Random.Range(0, hs.Length)];
                 d.data = ConfigData.GetLeveledHero(h.id, item.data.Lv);
                 // Slots 2 and 3 are drawn separately and can be the same skill.
-                d.data.skill_2 = ss[UnityEngine.Random.Range(0, ss.Length - 1)];
-                d.data.skill_3 = ss[UnityEngine.Random.Range(0, ss.Length - 1)];
+                d.data.skill_2 = ss[UnityEngine.Random.Range(0, ss.Length)];
+                d.data.skill_3 = ss[UnityEngine.Random.Range(0, ss.Length)];
                 enemyData.heros.Add(d);
                 s += string.Format("x:{0}+y:{1}+{2}\n", d.X, d.Y, d.data.Name);
             } else {
                 DotData d = new DotData();
                 d.X = item.X + 1;
                 d.Y = item.Y;
-                HeroData h = hs[UnityEngine.Random.Range(0, hs.Length - 1)];
+                HeroData h = hs[UnityEngine.Random.Range(0, hs.Length)];
                 d.data = ConfigData.GetLeveledHero(h.id, item.data.Lv);
-                d.data.skill_2 = ss[UnityEngine.Random.Range(0, ss.Length - 1)];
-                d.data.skill_3 = ss[UnityEngine.Random.Range(0, ss.Length - 1)];
+                d.data.skill_2 = ss[UnityEngine.Random.Range(0, ss.Length)];
+                d.data.skill_3 = ss[UnityEngine.Random.Range(0, ss.Length)];
                 enemyData.heros.Add(d);
 
                 s += string.Format("x:{0}+y:{1}+{2}\n", d.X, d.Y, d.data.Name);

@@ -38,19 +38,21 @@ public class GetSoilderPanel : PanelBase
         _data = h;
         this.id = h.id;
 
+        // Listeners are cleared first so a repeated Refresh does not stack handlers that still
+        // hold an older hero, nor let them fire while the range changes.
+        this.slider.onValueChanged.RemoveAllListeners();
         // The slider starts at the hero's current troop count and ends at its maximum, so the
         // slider value minus hp is the number drafted; at the minimum nothing is drafted.
         this.slider.minValue = h.hp;
         this.slider.maxValue = h.maxHp;
+        this.slider.value = h.hp;
+        add = 0;
 
 
         this.now.text = h.hp.ToString();
         this.total.text = h.maxHp.ToString();
         this.img.texture = Resources.Load<Texture>(Const.heroIconFloderPath + _data.id);
 
-        // Listeners are cleared first so a repeated Refresh does not stack handlers that still
-        // hold an older hero.
-        this.slider.onValueChanged.RemoveAllListeners();
         this.slider.onValueChanged.AddListener((float num) =>
         {
             // Example: hp 30, slider at 45, so add is 15 and the cost is 15 meat, 15 gold and 150

@@ -119,6 +119,10 @@ public class HeroDetailPanel : PanelBase
         {
             upStarBtn.gameObject.SetActive(false);
         }
+        else
+        {
+            upStarBtn.gameObject.SetActive(true);
+        }
 
        setReporterBtn.onClick.RemoveAllListeners();
         setReporterBtn.onClick.AddListener(() => {
@@ -133,11 +137,14 @@ public class HeroDetailPanel : PanelBase
         atkT.text = "攻击:"+d.attack.ToString();
         defT.text = "防御:"+d.def.ToString();
         hpT.text = "兵力:"+d.hp.ToString()+"/"+d.maxHp;
-        // Red once troops are short, but never reset to another colour, so it stays red on a
-        // reused panel after the hero is refilled.
+        // Red once troops are short, black again once the hero is refilled.
         if(d.hp<d.maxHp||d.hp==0)
         {
             hpT.color = Color.red;
+        }
+        else
+        {
+            hpT.color = Color.black;
         }
         smrtT.text = "智慧:"+d.smart.ToString();
         lvT.text = "Lv:"+d.Lv.ToString();
@@ -146,12 +153,15 @@ public class HeroDetailPanel : PanelBase
         defAcT.text = "↑" + d.defAc.ToString();
         smrtAcT.text = "↑" + d.smartAc.ToString();
         luckAcT.text = "↑" + d.speedAc.ToString();
-        // At level 10 the next-level row is skipped and the text keeps whatever the previous hero
-        // left in it.
+        // At level 10 there is no next-level row, so the text is cleared.
         if (d.Lv!=10)
         {
             hpAcT.text = "↑"+ ConfigData.GetHeroUpData(d.Lv+1).hp;
 
+        }
+        else
+        {
+            hpAcT.text = "";
         }
         // Shows current exp against the requirement of the current level, e.g. 150 exp with a 300
         // requirement reads "(150/300)".
@@ -182,6 +192,7 @@ public class HeroDetailPanel : PanelBase
         //技能
         if(d.skill_1.isLock)
         {
+            s1t.text = "未解锁";
             skill_1.texture = Resources.Load<Texture>(Const.skillIconFlolderPath + "lock");
             s1Btn.onClick.RemoveAllListeners();
             s1Btn.onClick.AddListener(() =>
@@ -392,12 +403,16 @@ public class HeroDetailPanel : PanelBase
                     UIManager.ShowPop(new PopData(true, ConfigData.GetHero(HeroId).Name, "今天已经训练过了", ConfigData.GetHero(HeroId).id, PopType.hero));
                     return;
                 }
+                // A hero at the top level is told so before anything is paid.
+                if (h.Lv >= 10)
+                {
+                    UIManager.ShowPop(new PopData(true, h.Name, "我已经最强了", h.id, PopType.hero));
+                    return;
+                }
             }
         }
         UIManager.ShowPop(new PopData(false, "训练", string.Format("花费500金币训练？目前（{0}）\n（经验+100）",GameManager.data.attribute.fruit), HeroId, PopType.hero, () =>
         {
-            // Cost is paid before the level-10 check, so a maxed hero still loses coins and a
-            // token.
             GameManager.data.attribute.fruit -= 500;
             GameManager.data.attribute.hireCard--;
             InfoWindow.Instance.Refresh(GameManager.data.attribute);
@@ -408,6 +423,7 @@ public class HeroDetailPanel : PanelBase
                     h.trained = true;
                 }
             }
+            trainDot.SetActive(false);
 
             foreach (HeroData hero in GameManager.data.heros)
             {
@@ -428,9 +444,8 @@ public class HeroDetailPanel : PanelBase
                         hero.def += hero.defAc;
                         hero.smart += hero.smartAc;
                         hero.speed += hero.speedAc;
-                        // maxHp is updated only below level 10, so reaching level 10 keeps the
-                        // level-9 maximum.
-                        if (hero.Lv<10)
+                        // maxHp follows the level table up to level 10.
+                        if (hero.Lv<=10)
                         {
                             hero.maxHp = ConfigData.GetHeroUpData(hero.Lv).hp;
                         }
@@ -442,8 +457,6 @@ public class HeroDetailPanel : PanelBase
 
             }
         }));
-        // Cleared as soon as the dialog opens, before the player confirms.
-        trainDot.SetActive(false);
     }
 
     void Talk()

@@ -116,9 +116,10 @@ public class PreBattlePane : PanelBase
                     item.txt.text = "???";
                 }
                 item.gameObject.GetComponent<RawImage>().texture = Resources.Load<Texture>(Const.heroIconFloderPath + "unknow");
-                // AddComponent runs on every call, so calling this twice on the same slots adds a
-                // second Button; GetComponent then returns the first one.
-                item.gameObject.AddComponent<Button>();
+                // A slot gets its Button once; a later call replaces its listener.
+                if (item.gameObject.GetComponent<Button>() == null)
+                    item.gameObject.AddComponent<Button>();
+                item.gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
                 item.gameObject.GetComponent<Button>().onClick.AddListener(() =>
                 {
                     UIManager.ShowPop(new PopData(true, "提示", "未知将领", "admin", PopType.system, null, "好的吧", "不了", null));
@@ -130,6 +131,17 @@ public class PreBattlePane : PanelBase
         else
         {
             int score = 0;
+            // Slots of an earlier enemy are emptied first, so only this enemy's heroes show.
+            foreach (var item in eDots)
+            {
+                if (item.txt != null)
+                {
+                    item.txt.text = "";
+                }
+                item.gameObject.GetComponent<RawImage>().texture = null;
+                if (item.gameObject.GetComponent<Button>() != null)
+                    item.gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
+            }
             // Every enemy hero adds its hp to the total even when no slot has matching
             // coordinates, so the total can exceed what the grid shows.
             foreach (var dotData in heros)
@@ -143,7 +155,8 @@ public class PreBattlePane : PanelBase
                             item.txt.text = dotData.data.hp.ToString() + "人";
                         }
                         item.gameObject.GetComponent<RawImage>().texture = Resources.Load<Texture>(Const.heroIconFloderPath + dotData.data.id);
-                        item.gameObject.AddComponent<Button>();
+                        if (item.gameObject.GetComponent<Button>() == null)
+                            item.gameObject.AddComponent<Button>();
                         item.gameObject.GetComponent<Button>().onClick.AddListener(() =>
                         {
                             UIManager.ShowPanel(PanelType.enemyHero, dotData.data);
@@ -161,11 +174,15 @@ public class PreBattlePane : PanelBase
     }
 
     /// <summary>
-    /// Creates one icon per owned hero from the heroIcon template; heroImgs is replaced, not
-    /// cleared, so icons from an earlier call stay under hContainer.
+    /// Creates one icon per owned hero from the heroIcon template; icons from an earlier call are
+    /// destroyed first.
     /// </summary>
     private void InitHero()
     {
+        foreach (var img in heroImgs)
+        {
+            Destroy(img.gameObject);
+        }
         heroImgs = new List<PreBattle_IconImg>();
         foreach (var d in GameManager.data.heros)
         {

@@ -75,7 +75,7 @@ public class SearchPanel : PanelBase
             text = string.Format("金币不够了，当前（{0}）", GameManager.data.attribute.fruit);
             can = true;
         }
-        if (GameManager.data.attribute.XingDongLi < 20 && GameManager.data.attribute.meat < 100)
+        if (GameManager.data.attribute.XingDongLi < 20 && GameManager.data.attribute.fruit < 100)
         {
             text = string.Format("不行啊，行动力和金币当前（{0}）都没有了", GameManager.data.attribute.fruit);
             can = true;

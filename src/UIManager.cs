@@ -42,7 +42,7 @@ public class UIManager
 
     /// <summary>
     /// Each pop except the last gets a nextNodeCall that shows the following pop. The last one gets
-    /// the chain's reward or callback instead.
+    /// the chain's reward and callback instead.
     /// </summary>
     public static void WeekPopNext()
     {
@@ -63,6 +63,8 @@ public class UIManager
             if (callback!=null)
             {
                 arg[i].nextNodeCall = () => {
+                    if (_reward != null)
+                        GameManager.SetReward(_reward);
                     callback();
                     // The callback is cleared after its first run.
                     callback = null;

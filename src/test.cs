@@ -87,8 +87,9 @@ public class test : MonoBehaviour
         List<Tst> list = new List<Tst>();
 
         // This splits on '\r' only. With CRLF files every line after the first keeps a leading
-        // '\n'. Each line needs at least three comma-separated columns, or line[2] throws.
-        string[] lines = text.text.Split("\r"[0]);   //根据行数遍历
+        // '\n'. A final line break is trimmed first; each line needs at least three
+        // comma-separated columns, or line[2] throws.
+        string[] lines = text.text.TrimEnd('\r', '\n').Split("\r"[0]);   //根据行数遍历
         string[,] str = new string[lines.Length, 100];
 
         for (int i = 0; i < lines.Length; i++)    //一行一行放进数组里

@@ -46,6 +46,31 @@ public class HeroTests : GameTest
     }
 
     [Fact]
+    public void TrainingToTheTopLevel()
+    {
+        NewGame();
+        Hupang.Lv = 9;
+        Hupang.exp = 4400;
+        var detail = OpenHero(0);
+        Click("trainBtn");
+        Click("cancelBtn");
+        Assert.True(detail.trainDot.activeSelf);
+        Click("trainBtn");
+        Click("okBtn");
+        Assert.Equal(10, Hupang.Lv);
+        Assert.Equal(2500, Hupang.maxHp);
+        Assert.Equal("", detail.hpAcT.text);
+        CloseAll();
+        Hupang.trained = false;
+        var fruit = Data.attribute.fruit;
+        Click("trainBtn");
+        Assert.Contains("我已经最强了", Screen);
+        Assert.Equal(fruit, Data.attribute.fruit);
+        Assert.Equal(4, Data.attribute.hireCard);
+        Assert.False(Hupang.trained);
+    }
+
+    [Fact]
     public void TrainingNeedsATokenAndGold()
     {
         NewGame();
@@ -99,7 +124,15 @@ public class HeroTests : GameTest
         Assert.Equal(1450, Data.attribute.meat);
         Assert.Equal(1950, Data.attribute.fruit);
         Assert.Equal(2500, Data.attribute.food);
-        Assert.Equal("兵力:150/200", Panel<HeroDetailPanel>(PanelType.HeroDetailPanel).hpT.text);
+        var detail = Panel<HeroDetailPanel>(PanelType.HeroDetailPanel);
+        Assert.Equal("兵力:150/200", detail.hpT.text);
+        Assert.Equal(Color.red, detail.hpT.color);
+        Data.attribute.population = 2000;
+        Click("getSoilderBtn");
+        Engine.Slide("slider", 200);
+        Click("sureBtn");
+        Assert.Equal("兵力:200/200", detail.hpT.text);
+        Assert.NotEqual(Color.red, detail.hpT.color);
     }
 
     [Fact]
@@ -115,6 +148,7 @@ public class HeroTests : GameTest
         Assert.Equal("投石", set.nameTxt.text);
         Press(set.btn);
         Assert.Equal("BA01", Hupang.skill_2.id);
+        Assert.Equal("hupang", Hupang.skill_1.belong);
         Assert.Equal("hupang", Data.skills[0].belong);
         Assert.Equal("投石", detail.s2t.text);
 

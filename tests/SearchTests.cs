@@ -49,9 +49,9 @@ public class SearchTests : GameTest
         Click("DoBtn");
         Assert.Contains("金币不够了，当前（500）", Screen);
         CloseAll();
-        Data.attribute.meat = 50;
+        Data.attribute.fruit = 50;
         Click("doBtnHero");
-        Assert.Contains("不行啊，行动力和金币当前（500）都没有了", Screen);
+        Assert.Contains("不行啊，行动力和金币当前（50）都没有了", Screen);
         Assert.Equal(0, Data.heroTimes);
         Assert.False(Data.heros[0].isSearched);
         CloseAll();

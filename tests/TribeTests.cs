@@ -96,6 +96,16 @@ public class TribeTests : GameTest
     }
 
     [Fact]
+    public void AOneLineChatClosesOnTheNextClick()
+    {
+        NewGame();
+        UIManager.ShowPanel(PanelType.chatPanel, ConfigData.GetChat("bad", 3));
+        Assert.NotEqual("", Panel<ChatPanel>(PanelType.chatPanel).content.text);
+        Click("btn");
+        Assert.False(Exists("chatPanel(Clone)"));
+    }
+
+    [Fact]
     public void TheTwentiethPatSaysSomething()
     {
         NewGame();

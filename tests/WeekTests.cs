@@ -186,6 +186,8 @@ public class WeekTests : GameTest
         Data.attribute.population = 0;
         Click("nextWeekbtn");
         Assert.Contains("部落人数少于0，游戏结束", Screen);
+        Engine.Wait(1);
+        Assert.Equal("本周没什么特别的事情", Panel<WeekPanel>(PanelType.weekPanel).content.text);
         Click("okBtn");
         Assert.False(Util.CheckSave());
         Assert.True(Exists("StartMene"));
