@@ -325,7 +325,7 @@ public class GameManager : MonoBehaviour {
         // current population. Food has already been reduced by hero upkeep before this check.
         if (data.attribute.food < data.attribute.population) {
             int _cuo = data.attribute.population - data.attribute.food;
-            float _df = (float)data.attribute.health;
+            float _df = data.attribute.health;
             DeadGuy((int)((1.5f - (_df) / 100) * _cuo));
 
             // Whatever food is left after the deaths is used up, so stock is 0 after a starving
@@ -342,9 +342,9 @@ public class GameManager : MonoBehaviour {
         // is never zero.
         if (data.attribute.meat < data.attribute.population) {
             float _cuo = (data.attribute.population - data.attribute.meat);
-            float _df = (float)data.attribute.population;
-            int xx = (int)((_cuo / _df) * 10);
-            data.attribute.health -= xx;
+            float _df = data.attribute.population;
+            int healthLoss = (int)((_cuo / _df) * 10);
+            data.attribute.health -= healthLoss;
             if (data.attribute.health < 0)
                 data.attribute.health = 0;
 
@@ -531,27 +531,26 @@ public class GameManager : MonoBehaviour {
 
 
         string cb = "";
-        int f = 0;
-        int m = 0;
-        int j = 0;
-        int hp = 0;
+        int totalFood = 0;
+        int totalFruit = 0;
+        int totalMeat = 0;
+        int totalHireCard = 0;
         // Tribute per conquered tribe: 300 * lv food, 200 * lv meat, 120 * lv gold and lv / 2
         // tokens, rounded down. For example, lv 3 pays 900 food, 600 meat, 360 gold and 1 token.
-        // In the totals f is food, j is meat, m is gold and hp is tokens.
         foreach (var item in visitedEnemy) {
-            int _j = item.lv * 300;
-            f += _j;
+            int food = item.lv * 300;
+            totalFood += food;
 
-            int _j2 = item.lv * 200;
-            j += _j2;
+            int meat = item.lv * 200;
+            totalMeat += meat;
 
-            int _j3 = item.lv * 120;
-            m += _j3;
+            int fruit = item.lv * 120;
+            totalFruit += fruit;
 
-            int _j5 = (int)(item.lv / 2.0f);
-            hp += _j5;
+            int hireCard = (int)(item.lv / 2.0f);
+            totalHireCard += hireCard;
 
-            cb += string.Format("【{0}】部落令牌*{1}、金币*{2}、肉*{3}、粮食*{4}", item.Name, _j5, _j3, _j2, _j);
+            cb += string.Format("【{0}】部落令牌*{1}、金币*{2}、肉*{3}、粮食*{4}", item.Name, hireCard, fruit, meat, food);
 
             // Tribute is counted before this check, so a tribe that rebels still pays this month.
             // A conquered tribe below 60 rebels with a (40 + relationship)% chance; for example 50
@@ -584,10 +583,10 @@ public class GameManager : MonoBehaviour {
                 okStr = "知道了",
                 type = weekType.firend,
                 reward = new AttributeData {
-                    fruit = m,
-                    meat = j,
-                    food = f,
-                    hireCard = hp,
+                    fruit = totalFruit,
+                    meat = totalMeat,
+                    food = totalFood,
+                    hireCard = totalHireCard,
                 },
                 badReward = new AttributeData(),
                 isReadOnly = true,
@@ -670,8 +669,8 @@ public class GameManager : MonoBehaviour {
         GameManager.data.attribute.XingDongLi = GameManager.data.attribute.XingDongLiMax;
 
         //计算人口增减
-        float _heal = (float)GameManager.data.attribute.health;
-        float _pop = (float)GameManager.data.attribute.population;
+        float _heal = GameManager.data.attribute.health;
+        float _pop = GameManager.data.attribute.population;
         float _pinc = 0;
 
         // Weekly population change from the start-of-week health. At health 60 or below it is -(60
@@ -742,7 +741,7 @@ public class GameManager : MonoBehaviour {
             UIManager.ShowPanel(PanelType.storyPanel, ConfigData.GetStory(GameManager.data.year, GameManager.data.month, GameManager.data.weak));
         }
 
-        // Milestones fire once: each flag is set before its story is shown. Passing 500 people
+        // Milestones fire once: each flag is set when its story is shown. Passing 500 people
         // also enables the build button.
         if (!GameManager.data.storySave.r500 && GameManager.data.attribute.population > 500) {
             GameManager.data.storySave.r500 = true;
@@ -1028,8 +1027,8 @@ public class GameManager : MonoBehaviour {
 
 
 
-        // Order events use the start-of-week police. Below 60 a warning is always added, then luck
-        // picks one branch.
+        // Order events use the police read after the drift. Below 60 a warning is always added,
+        // then luck picks one branch.
         if (police < 60) {
             WeekListData f = new WeekListData {
                 content = "!!!!治安预警!!!!!\n治安低于60容易发生暴动",
@@ -1473,8 +1472,6 @@ public class GameManager : MonoBehaviour {
 
 
 
-                // Farm rewards grow with level; for example, lv 3 gives 5000 to 9999 food (the int
-                // max is exclusive).
                 GameManager.SetReward(new RewardData {
                     xdl = -30,
                 });
@@ -1482,6 +1479,8 @@ public class GameManager : MonoBehaviour {
                 foreach (var item in GameManager.data.buildings) {
 
                     if (item.id == "nt") {
+                        // Farm rewards grow with level; for example, lv 3 gives 5000 to 9999 food
+                        // (the int max is exclusive).
                         switch (item.Lv) {
                             case 1:
                                 GameManager.SetReward(new RewardData {
@@ -2066,9 +2065,9 @@ public class GameManager : MonoBehaviour {
     /// <summary>
     /// 排位赛获取数据
     /// </summary>
-    /// <param name="num"></param>
+    /// <param name="dots"></param>
     /// <returns></returns>
-    public static EnemyData GetMatchingEnemy(List<DotData> num) {
+    public static EnemyData GetMatchingEnemy(List<DotData> dots) {
         // Builds a ranked opponent from the player's formation, one hero per player slot. Column 4
         // maps to 1 and columns 1 to 3 shift right by one; rows are kept. Each hero is random from
         // the config at the level of the player's hero in that slot, so every slot needs data set.
@@ -2082,7 +2081,7 @@ public class GameManager : MonoBehaviour {
         var hs = ConfigData.heros.ToArray();
 
         string s = "";
-        foreach (var item in num) {
+        foreach (var item in dots) {
             if (item.X == 4) {
                 DotData d = new DotData();
                 d.X = 1;
@@ -2111,9 +2110,9 @@ public class GameManager : MonoBehaviour {
     /// <summary>
     /// 技能关卡获取数据
     /// </summary>
-    /// <param name="num"></param>
+    /// <param name="dots"></param>
     /// <returns></returns>
-    public static EnemyData GetMatchingSkillEnemy(List<DotData> num) {
+    public static EnemyData GetMatchingSkillEnemy(List<DotData> dots) {
         EnemyData enemyData = new EnemyData();
 
         enemyData.id = "unknow";
@@ -2125,7 +2124,7 @@ public class GameManager : MonoBehaviour {
         var ss = ConfigData.skillsCanGet.ToArray();
 
         string s = "";
-        foreach (var item in num) {
+        foreach (var item in dots) {
             if (item.X == 4) {
                 DotData d = new DotData();
                 d.X = 1;
@@ -2155,7 +2154,7 @@ public class GameManager : MonoBehaviour {
     }
 
 
-    public static EnemyData GetMatchingSkill3Enemy(List<DotData> num) {
+    public static EnemyData GetMatchingSkill3Enemy(List<DotData> dots) {
         EnemyData enemyData = new EnemyData();
 
         enemyData.id = "unknow";
@@ -2167,7 +2166,7 @@ public class GameManager : MonoBehaviour {
         var ss = ConfigData.skillsCanGet.ToArray();
 
         string s = "";
-        foreach (var item in num) {
+        foreach (var item in dots) {
             if (item.X == 4) {
                 DotData d = new DotData();
                 d.X = 1;
@@ -2204,11 +2203,11 @@ public class GameManager : MonoBehaviour {
     /// <summary>
     /// 挑战对方
     /// </summary>
-    /// <param name="num"></param>
+    /// <param name="index"></param>
     /// <returns></returns>
-    public static EnemyData GetChallegeEnemy(int num) {
+    public static EnemyData GetChallegeEnemy(int index) {
         // Challenge opponent. ToArray gives a copy, so sorting by ascending hp leaves
-        // ConfigData.eHeros unchanged. num is an index into that order, 0 being the lowest hp, and
+        // ConfigData.eHeros unchanged. index counts into that order, 0 being the lowest hp, and
         // must be below the array length.
         EnemyData enemyData = new EnemyData();
 
@@ -2237,7 +2236,7 @@ public class GameManager : MonoBehaviour {
         }
         print(s);
 
-        HeroData h = hs[num];
+        HeroData h = hs[index];
 
         string s2 = "";
         // Fills the 4 by 4 grid except (1,4) and (3,4), 14 slots in all. Every slot holds the same
@@ -2250,8 +2249,7 @@ public class GameManager : MonoBehaviour {
                 DotData d = new DotData();
                 d.X = i;
                 d.Y = j;
-                HeroData _h = h;
-                d.data = _h;
+                d.data = h;
 
                 enemyData.heros.Add(d);
 
