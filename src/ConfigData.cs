@@ -313,12 +313,12 @@ public class ConfigData : MonoBehaviour {
 				data.relationshipValue = 61;
 				data.disposition = int.Parse (items [9]);//性情
 				data.attribute = new AttributeData ();
-				string eHeros = items [4];
+				string herosStr = items [4];
 				// Units are "%"-separated entries of the form heroId*X*Y. String.Split never
 				// yields null, so the null check always passes. An empty segment, for example from
 				// a trailing '%', throws at the index into oneHeroDot. An unknown hero id stores a
 				// null data.
-				string[] herosDot = eHeros.Split("%"[0]);
+				string[] herosDot = herosStr.Split("%"[0]);
 				foreach (var item in herosDot) {
 					if(item != null){
 						string[] oneHeroDot = item.Split("*"[0]);
@@ -612,8 +612,8 @@ public class ConfigData : MonoBehaviour {
 				data.introduction = items [3];
 				data.reward = items [5];
 				data.heros = new List<DotData>();
-				string eHeros = items [4];
-				string[] herosDot = eHeros.Split("%"[0]);
+				string herosStr = items [4];
+				string[] herosDot = herosStr.Split("%"[0]);
 				foreach (var item in herosDot) {
 					if(item != null){
 						string[] oneHeroDot = item.Split("*"[0]);

@@ -414,7 +414,7 @@ public class PreBattlePane : PanelBase
                                     // Each matching icon is linked to the saved DotData (temp's
                                     // clone), not to the meData entry SetIn just filled.
                                     item_hero.icon.gameObject.GetComponent<PreBattle_Icon>().currentDot = item;
-                                    Vector3 temPos = new Vector3(0, 0, 0);
+                                    Vector3 temPos = Vector3.zero;
                                     // If no grid cell matches the coordinates, temPos stays at the
                                     // world origin and the icon moves there.
                                     foreach (var item1 in meDots)
@@ -522,7 +522,7 @@ public class PreBattlePane : PanelBase
                                 if (item_hero.data != null && item.data != null && item.data.id == item_hero.data.id)
                                 {
                                     item_hero.icon.gameObject.GetComponent<PreBattle_Icon>().currentDot = item;
-                                    Vector3 temPos = new Vector3(0, 0, 0);
+                                    Vector3 temPos = Vector3.zero;
                                     foreach (var item1 in meDots)
                                     {
                                         if (item1.x == item.X && item1.y == item.Y)
@@ -625,7 +625,7 @@ public class PreBattlePane : PanelBase
                                 if (item_hero.data != null && item.data != null && item.data.id == item_hero.data.id)
                                 {
                                     item_hero.icon.gameObject.GetComponent<PreBattle_Icon>().currentDot = item;
-                                    Vector3 temPos = new Vector3(0, 0, 0);
+                                    Vector3 temPos = Vector3.zero;
                                     foreach (var item1 in meDots)
                                     {
                                         if (item1.x == item.X && item1.y == item.Y)

@@ -59,28 +59,28 @@ public class SearchPanel : PanelBase
         // Every failing check overwrites text, so only the last failing condition is shown. The
         // order of these ifs decides which message wins.
         var text = "";
-        var can = false;
+        var blocked = false;
         if (GameManager.data.attribute.XingDongLi < 25)
         {
             text = "行动力不够了";
-            can = true;
+            blocked = true;
         }
         if (GameManager.data.attribute.hireCard < 1)
         {
             text = "部落令牌不够了，征服敌人每月会获得一定的部落令牌";
-            can = true;
+            blocked = true;
         }
         if (GameManager.data.attribute.fruit < 1000)
         {
             text = string.Format("金币不够了，当前（{0}）", GameManager.data.attribute.fruit);
-            can = true;
+            blocked = true;
         }
         if (GameManager.data.attribute.XingDongLi < 20 && GameManager.data.attribute.fruit < 100)
         {
             text = string.Format("不行啊，行动力和金币当前（{0}）都没有了", GameManager.data.attribute.fruit);
-            can = true;
+            blocked = true;
         }
-        if (can)
+        if (blocked)
         {
             UIManager.ShowPop(new PopData(true, selectedHero.Name, text, selectedHero.id, PopType.hero, null, "好的吧", "不了"));
             return;
@@ -256,14 +256,14 @@ public class SearchPanel : PanelBase
                     }
                     else if (20f < random && random <= 300f)
                     {
-                        var can2 = GameManager.data.attribute.food;
-                        var canl = GameManager.data.attribute.meat;
-                        var slevl = GameManager.data.attribute.luck;
+                        var food = GameManager.data.attribute.food;
+                        var meat = GameManager.data.attribute.meat;
+                        var playerLuck = GameManager.data.attribute.luck;
                         // Food reward is 1/10 of current food, scaled up by luck%. For example,
                         // 5000 food and luck 20 give 500 × 1.2 = 600. It is capped at 10000, and
                         // anything at or below 150 becomes 150..249.
-                        var f2 = can2 / 10f;
-                        f2 *= 1 + slevl / 100f;
+                        var f2 = food / 10f;
+                        f2 *= 1 + playerLuck / 100f;
                         if (f2 >= 10000)
                         {
                             f2 = 10000f;
@@ -275,8 +275,8 @@ public class SearchPanel : PanelBase
                         var f = (int)f2;
                         // Meat reward is 1/20 of current meat, scaled by luck%. It is capped at
                         // 5000, and anything at or below 300 becomes 300..399.
-                        var m2 = canl / 20f;
-                        m2 *= 1 + slevl / 100f;
+                        var m2 = meat / 20f;
+                        m2 *= 1 + playerLuck / 100f;
                         if (m2 >= 5000)
                         {
                             m2 = 5000f;
@@ -293,13 +293,13 @@ public class SearchPanel : PanelBase
                     }
                     else if (300f < random && random <= 600f)
                     {
-                        var can2 = GameManager.data.attribute.fruit;
-                        var slevl = GameManager.data.attribute.luck;
+                        var fruit = GameManager.data.attribute.fruit;
+                        var playerLuck = GameManager.data.attribute.luck;
                         // Fruit reward is 1/5 of current fruit, scaled by luck%. At or above 5000
                         // it is re-rolled to 3000..5999, so a large roll can come out lower. At or
                         // below 300 it becomes 300..399.
-                        var f2 = can2 / 5f;
-                        f2 *= 1 + slevl / 100f;
+                        var f2 = fruit / 5f;
+                        f2 *= 1 + playerLuck / 100f;
                         if (f2 >= 5000)
                         {
                             f2 = UnityEngine.Random.Range(3000, 6000);
@@ -313,13 +313,13 @@ public class SearchPanel : PanelBase
                     }
                     else if (600f<random && random<=900f)
                     {
-                        var can2 = GameManager.data.attribute.food;
-                        var slevl = GameManager.data.attribute.luck;
-                        var canl = GameManager.data.attribute.meat;
+                        var food = GameManager.data.attribute.food;
+                        var playerLuck = GameManager.data.attribute.luck;
+                        var meat = GameManager.data.attribute.meat;
                         // This band weights the other way from the first one: food uses 1/20 and
                         // meat uses 1/10.
-                        var f2 = can2 / 20f;
-                        f2 *= 1 + slevl / 100f;
+                        var f2 = food / 20f;
+                        f2 *= 1 + playerLuck / 100f;
                         if (f2 >= 10000)
                         {
                             f2 = 10000f;
@@ -329,8 +329,8 @@ public class SearchPanel : PanelBase
                             f2 = 300+UnityEngine.Random.Range(0, 100); 
                         }
                         var f = (int)f2;
-                        var m2 = canl / 10f;
-                        m2 *= 1 + slevl / 100f;
+                        var m2 = meat / 10f;
+                        m2 *= 1 + playerLuck / 100f;
                         if (m2 >= 5000)
                         {
                             m2 = 5000f;
@@ -428,11 +428,11 @@ public class SearchPanel : PanelBase
                     }
                     else if (60f < random && random <= 300f)
                     {
-                        var can2 = GameManager.data.attribute.food;
-                        var canl = GameManager.data.attribute.meat;
-                        var slevl = GameManager.data.attribute.luck;
-                        var f2 = can2 / 10f;
-                        f2 *= 1 + slevl / 100f;
+                        var food = GameManager.data.attribute.food;
+                        var meat = GameManager.data.attribute.meat;
+                        var playerLuck = GameManager.data.attribute.luck;
+                        var f2 = food / 10f;
+                        f2 *= 1 + playerLuck / 100f;
                         if (f2 >= 10000)
                         {
                             f2 = 10000f;
@@ -442,8 +442,8 @@ public class SearchPanel : PanelBase
                             f2 = 300+UnityEngine.Random.Range(0, 50);
                         }
                         var f = (int)f2;
-                        var m2 = canl / 20f;
-                        m2 *= 1 + slevl / 100f;
+                        var m2 = meat / 20f;
+                        m2 *= 1 + playerLuck / 100f;
                         if (m2 >= 5000)
                         {
                             m2 = 5000f;
@@ -458,10 +458,10 @@ public class SearchPanel : PanelBase
                     }
                     else if (300f < random && random <= 600f)
                     {
-                        var can2 = GameManager.data.attribute.fruit;
-                        var slevl = GameManager.data.attribute.luck;
-                        var f2 = can2 / 5f;
-                        f2 *= 1 + slevl / 100f;
+                        var fruit = GameManager.data.attribute.fruit;
+                        var playerLuck = GameManager.data.attribute.luck;
+                        var f2 = fruit / 5f;
+                        f2 *= 1 + playerLuck / 100f;
                         if (f2 >= 5000)
                         {
                             f2 = UnityEngine.Random.Range(3000, 6000);
@@ -475,11 +475,11 @@ public class SearchPanel : PanelBase
                     }
                     else if (600f < random && random <= 900f)
                     {
-                        var can2 = GameManager.data.attribute.food;
-                        var slevl = GameManager.data.attribute.luck;
-                        var canl = GameManager.data.attribute.meat;
-                        var f2 = can2 / 20f;
-                        f2 *= 1 + slevl / 100f;
+                        var food = GameManager.data.attribute.food;
+                        var playerLuck = GameManager.data.attribute.luck;
+                        var meat = GameManager.data.attribute.meat;
+                        var f2 = food / 20f;
+                        f2 *= 1 + playerLuck / 100f;
                         if (f2 >= 10000)
                         {
                             f2 = 10000f;
@@ -489,8 +489,8 @@ public class SearchPanel : PanelBase
                             f2 = 150+UnityEngine.Random.Range(0, 50);
                         }
                         var f = (int)f2;
-                        var m2 = canl / 10f;
-                        m2 *= 1 + slevl / 100f;
+                        var m2 = meat / 10f;
+                        m2 *= 1 + playerLuck / 100f;
                         if (m2 >= 5000)
                         {
                             m2 = 5000f;
@@ -513,26 +513,26 @@ public class SearchPanel : PanelBase
                 {
                     GameManager.data.skillTimes = 0;
                     //寻访策略
-                    var allheros = ConfigData.skillsCanGet;
-                    var getheros = GameManager.data.skills;
-                    var couldGetHero = new List<SkillData>();
-                    foreach (var item in allheros)
+                    var allSkills = ConfigData.skillsCanGet;
+                    var getSkills = GameManager.data.skills;
+                    var couldGetSkill = new List<SkillData>();
+                    foreach (var item in allSkills)
                     {
                         var contain = false;
-                        foreach (var hero in getheros)
+                        foreach (var skill in getSkills)
                         {
-                            if (hero.id == item.id)
+                            if (skill.id == item.id)
                             {
                                 contain = true;
                             }
                         }
                         if (!contain)
                         {
-                            couldGetHero.Add(item);
+                            couldGetSkill.Add(item);
                         }
                         contain = false;
                     }
-                    var randomList = couldGetHero.ToArray();
+                    var randomList = couldGetSkill.ToArray();
                     print("skill" + randomList.Length);
                     if (randomList.Length > 0)
                     {
@@ -548,26 +548,26 @@ public class SearchPanel : PanelBase
                     if (random <= 40f)
                     {
                         //寻访策略
-                        var allheros = ConfigData.skillsCanGet;
-                        var getheros = GameManager.data.skills;
-                        var couldGetHero = new List<SkillData>();
-                        foreach (var item in allheros)
+                        var allSkills = ConfigData.skillsCanGet;
+                        var getSkills = GameManager.data.skills;
+                        var couldGetSkill = new List<SkillData>();
+                        foreach (var item in allSkills)
                         {
                             var contain = false;
-                            foreach (var hero in getheros)
+                            foreach (var skill in getSkills)
                             {
-                                if (hero.id == item.id)
+                                if (skill.id == item.id)
                                 {
                                     contain = true;
                                 }
                             }
                             if (!contain)
                             {
-                                couldGetHero.Add(item);
+                                couldGetSkill.Add(item);
                             }
                             contain = false;
                         }
-                        var randomList = couldGetHero.ToArray();
+                        var randomList = couldGetSkill.ToArray();
                         print("skill" + randomList.Length);
                         if (randomList.Length > 0)
                         {
@@ -578,11 +578,11 @@ public class SearchPanel : PanelBase
                     }
                     else if (40f < random && random <= 300f)
                     {
-                        var can2 = GameManager.data.attribute.food;
-                        var canl = GameManager.data.attribute.meat;
-                        var slevl = GameManager.data.attribute.luck;
-                        var f2 = can2 / 10f;
-                        f2 *= 1 + slevl / 100f;
+                        var food = GameManager.data.attribute.food;
+                        var meat = GameManager.data.attribute.meat;
+                        var playerLuck = GameManager.data.attribute.luck;
+                        var f2 = food / 10f;
+                        f2 *= 1 + playerLuck / 100f;
                         if (f2 >= 10000)
                         {
                             f2 = 10000f;
@@ -592,8 +592,8 @@ public class SearchPanel : PanelBase
                             f2 = 150+UnityEngine.Random.Range(0, 50);
                         }
                         var f = (int)f2;
-                        var m2 = canl / 20f;
-                        m2 *= 1 + slevl / 100f;
+                        var m2 = meat / 20f;
+                        m2 *= 1 + playerLuck / 100f;
                         if (m2 >= 5000)
                         {
                             m2 = 5000f;
@@ -608,10 +608,10 @@ public class SearchPanel : PanelBase
                     }
                     else if (300f < random && random <= 600f)
                     {
-                        var can2 = GameManager.data.attribute.fruit;
-                        var slevl = GameManager.data.attribute.luck;
-                        var f2 = can2 / 5f;
-                        f2 *= 1 + slevl / 100f;
+                        var fruit = GameManager.data.attribute.fruit;
+                        var playerLuck = GameManager.data.attribute.luck;
+                        var f2 = fruit / 5f;
+                        f2 *= 1 + playerLuck / 100f;
                         if (f2 >= 5000)
                         {
                             f2 = UnityEngine.Random.Range(3000, 6000);
@@ -619,18 +619,18 @@ public class SearchPanel : PanelBase
                         if (f2 <= 150)
                         {
                             // The low-fruit floor here is 150..199. Range(150,200) excludes 200.
-                            f2 =0+ UnityEngine.Random.Range(150, 200);
+                            f2 = UnityEngine.Random.Range(150, 200);
                         }
                         var f = (int)f2;
                         reward.fruit = f;
                     }
                     else if (600f < random && random <= 900f)
                     {
-                        var can2 = GameManager.data.attribute.food;
-                        var slevl = GameManager.data.attribute.luck;
-                        var canl = GameManager.data.attribute.meat;
-                        var f2 = can2 / 20f;
-                        f2 *= 1 + slevl / 100f;
+                        var food = GameManager.data.attribute.food;
+                        var playerLuck = GameManager.data.attribute.luck;
+                        var meat = GameManager.data.attribute.meat;
+                        var f2 = food / 20f;
+                        f2 *= 1 + playerLuck / 100f;
                         if (f2 >= 10000)
                         {
                             f2 = 10000f;
@@ -640,8 +640,8 @@ public class SearchPanel : PanelBase
                             f2 = 150+UnityEngine.Random.Range(0, 50);
                         }
                         var f = (int)f2;
-                        var m2 = canl / 10f;
-                        m2 *= 1 + slevl / 100f;
+                        var m2 = meat / 10f;
+                        m2 *= 1 + playerLuck / 100f;
                         if (m2 >= 5000)
                         {
                             m2 = 5000f;
@@ -662,7 +662,7 @@ public class SearchPanel : PanelBase
         }
 
 
-        // The reward goes into the dialog. This method only builds the reward and changes no
+        // The reward goes into the dialog, which grants it; this method adds none of it to the
         // resources itself.
         var dialog = new DialogData();
         dialog.data = new List<PopData>
@@ -706,10 +706,10 @@ public class SearchPanel : PanelBase
         }
         var speed = d.speed;
         var smart = d.smart;
-        var luckhero = GameManager.data.attribute.luck;
+        var playerLuck = GameManager.data.attribute.luck;
         // Luck is a weighted mix of the hero's speed and smart and the player's luck. For example,
         // speed 50, smart 40 and luck 20 give 15 + 8 + 10 = 33. The cast truncates toward zero.
-        var val = speed * 0.3f + smart * 0.2f + luckhero * 0.5f;
+        var val = speed * 0.3f + smart * 0.2f + playerLuck * 0.5f;
         luck = (int)val;
         infoTxt.text = "搜寻花费：金币*1000+部落令牌*1\n搜寻消耗：25行动力\n" + string.Format("积累运气：{0}", luck);
         // The icon is loaded from Resources by hero id, so every hero id needs a texture at that
