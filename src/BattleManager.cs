@@ -107,7 +107,7 @@ public class BattleManager : MonoBehaviour
             {
                 continue;
             }
-            int num = Damage(d.data, target.data) * s.hp / 100;
+            int amount = Damage(d.data, target.data) * s.hp / 100;
             List<DotData> list = new List<DotData>();
             switch (s.type)
             {
@@ -133,18 +133,18 @@ public class BattleManager : MonoBehaviour
             bool heal = s.type == SkillType.meSingle || s.type == SkillType.meRound || s.type == SkillType.meAll;
             foreach (var t in list)
             {
-                t.data.hp = heal ? Mathf.Min(t.data.hp + num, startHp[t]) : Mathf.Max(t.data.hp - num, 0);
+                t.data.hp = heal ? Mathf.Min(t.data.hp + amount, startHp[t]) : Mathf.Max(t.data.hp - amount, 0);
             }
-            msgWin.Add(string.Format("{0}发动【{1}】，{2}兵力{3}{4}", d.data.Name, s.Name, string.Join("、", list.ConvertAll(t => t.data.Name)), heal ? "+" : "-", num), isMe, true);
+            msgWin.Add(string.Format("{0}发动【{1}】，{2}兵力{3}{4}", d.data.Name, s.Name, string.Join("、", list.ConvertAll(t => t.data.Name)), heal ? "+" : "-", amount), isMe, true);
         }
-        DotData e2 = Target(d, enemies, isMe);
-        if (e2 == null)
+        DotData foe = Target(d, enemies, isMe);
+        if (foe == null)
         {
             return;
         }
-        int dmg = Damage(d.data, e2.data);
-        e2.data.hp = Mathf.Max(e2.data.hp - dmg, 0);
-        msgWin.Add(string.Format("{0}攻击{1}，兵力-{2}", d.data.Name, e2.data.Name, dmg), isMe, false);
+        int dmg = Damage(d.data, foe.data);
+        foe.data.hp = Mathf.Max(foe.data.hp - dmg, 0);
+        msgWin.Add(string.Format("{0}攻击{1}，兵力-{2}", d.data.Name, foe.data.Name, dmg), isMe, false);
     }
 
     /// <summary>

@@ -42,45 +42,46 @@ public class BuildingDetailPanel : PanelBase
         img.texture = Resources.Load<Texture>(Const.buildingFloderPath + d.id);
         nameTxt.text = d.Name + "Lv:" + d.Lv;
         btnTxt.text = d.func;
-        // str lists the costs of the next level and is reused in the confirm prompt. Zero costs
+        // costStr lists the costs of the next level and is reused in the confirm prompt. Zero costs
         // are left out, and residents are checked but not deducted.
-        string str = "";
+        string costStr = "";
         if (d.nextNeedPeople != 0)
         {
-            str += string.Format("居民*{0}(不会扣除)\n", d.nextNeedPeople);
+            costStr += string.Format("居民*{0}(不会扣除)\n", d.nextNeedPeople);
         }
         if (d.nextLevelCostMeat != 0)
         {
-            str += string.Format("肉*{0}\n", d.nextLevelCostMeat);
+            costStr += string.Format("肉*{0}\n", d.nextLevelCostMeat);
         }
         if (d.nextLevelCostCoin != 0)
         {
-            str += string.Format("金币*{0}\n", d.nextLevelCostCoin);
+            costStr += string.Format("金币*{0}\n", d.nextLevelCostCoin);
         }
         if (d.nextLevelCostFood != 0)
         {
-            str += string.Format("粮食*{0}\n", d.nextLevelCostFood);
+            costStr += string.Format("粮食*{0}\n", d.nextLevelCostFood);
         }
         if (d.nextNeedXdl != 0)
         {
-            str += string.Format("行动力*{0}\n", d.nextNeedXdl);
+            costStr += string.Format("行动力*{0}\n", d.nextNeedXdl);
         }
-        // str2 shows the income each resource gains at the next level. Zero gains are left out.
-        string str2 = "";
+        // incomeStr shows the income each resource gains at the next level. Zero gains are left
+        // out.
+        string incomeStr = "";
         if (d.rewardFood != 0)
         {
-            str2 += string.Format("(粮食增产{0})", d.rewardFood);
+            incomeStr += string.Format("(粮食增产{0})", d.rewardFood);
         }
         if (d.rewardMeat != 0)
         {
-            str2 += string.Format("(肉增产{0})", d.rewardMeat);
+            incomeStr += string.Format("(肉增产{0})", d.rewardMeat);
         }
         if (d.rewardCoin != 0)
         {
-            str2 += string.Format("(金币增产{0})", d.rewardCoin);
+            incomeStr += string.Format("(金币增产{0})", d.rewardCoin);
         }
-        nextIntroTxt.text = "【下一级】" + d.NextFunc + str2;
-        upNeedTxt.text = "【升级所需】" + str;
+        nextIntroTxt.text = "【下一级】" + d.NextFunc + incomeStr;
+        upNeedTxt.text = "【升级所需】" + costStr;
         contentTxt.text = "【介绍】" + d.introduction;
         funcIntroTxt.text = d.funcIntro;
 
@@ -143,7 +144,7 @@ public class BuildingDetailPanel : PanelBase
                 UIManager.ShowPop(new PopData(true,"开发者" , "已经是最高级别了 ", "admin", PopType.system, null, "好的吧", "不了"));
                 return;
             }
-            UIManager.ShowPop(new PopData(false, GameManager.data.currentReporterHero.Name, "确认升级？此次需要\n"+str, GameManager.data.currentReporterHero.id, PopType.hero, () =>
+            UIManager.ShowPop(new PopData(false, GameManager.data.currentReporterHero.Name, "确认升级？此次需要\n"+costStr, GameManager.data.currentReporterHero.id, PopType.hero, () =>
              {
                  // Collects the name of every resource that is short, so one popup reports them
                  // all, for example "粮食、肉、".

@@ -32,7 +32,6 @@ public class BuildingPanel : PanelBase
         }
 
         gos = new List<GameObject>();
-            //datas - List<BuildingData>
 
         foreach (BuildingData d in data as List<BuildingData>)
         {

@@ -10,7 +10,7 @@ public class ChatPanel : PanelBase
     public Button btn;
     public Text content,answer;
     public RawImage img;
-    private ChatData[] _d;
+    private ChatData[] lines;
     private int currentIndex;
     public override void Init(object data)
     {
@@ -18,7 +18,7 @@ public class ChatPanel : PanelBase
         AChatData aChatData = data as AChatData;
         // The list is copied to an array. An empty list makes the first Show throw when it reads
         // index 0.
-        _d = aChatData.data.ToArray();
+        lines = aChatData.data.ToArray();
         currentIndex = 0;
         if (!string.IsNullOrEmpty(aChatData.hero))
         {
@@ -41,12 +41,12 @@ public class ChatPanel : PanelBase
         AudioManager.Instance.PlayEfm("chat");
         shakeAnim.DORestart();
         shake2Anim.DORestart();
-        content.text = _d[currentIndex].content;
-        answer.text = _d[currentIndex].answer;
+        content.text = lines[currentIndex].content;
+        answer.text = lines[currentIndex].answer;
         currentIndex++;
         // After the last line the button is rebound, so the next click destroys the panel instead
         // of reading past the array end.
-        if (currentIndex >= _d.Length)
+        if (currentIndex >= lines.Length)
         {
             btn.onClick.RemoveAllListeners();
             btn.onClick.AddListener(() =>

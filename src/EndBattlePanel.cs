@@ -114,12 +114,12 @@ public class EndBattlePanel : PanelBase
                 }
             }
         }
-        var mesTotal = 0;
+        var enemiesTotal = 0;
         foreach (var item in d.enemies)
         {
-            mesTotal += item.data.hp;
+            enemiesTotal += item.data.hp;
         }
-        etotolTxt.text = "总兵力：" + mesTotal.ToString();
+        etotolTxt.text = "总兵力：" + enemiesTotal.ToString();
     }
    void InitMsg()
     {

@@ -83,7 +83,7 @@ public class FriendDetailPanel : PanelBase
         UIManager.ShowPanel (PanelType.preBattlePanel, data);
     }
 
-    int  i;
+    int  tapCount;
 
     /// <summary>
     /// Befriending costs 1000 meat and 1000 fruit per level, at most once per period, gated by
@@ -131,8 +131,8 @@ public class FriendDetailPanel : PanelBase
                         });
 
                         // Random.Range with ints excludes the upper bound, so the gain is 5 to 11.
-                        var num = UnityEngine.Random.Range (5, 12);
-                        UIManager.ShowPop (new PopData (true, GameManager.data.currentReporterHero.Name, string.Format ("与{0}的关系提升了{1}", data.Name, num),
+                        var gain = UnityEngine.Random.Range (5, 12);
+                        UIManager.ShowPop (new PopData (true, GameManager.data.currentReporterHero.Name, string.Format ("与{0}的关系提升了{1}", data.Name, gain),
                             GameManager.data.currentReporterHero.id, PopType.hero));
 
                         // The chat tier is picked from the value before this gain is added, so a
@@ -162,7 +162,7 @@ public class FriendDetailPanel : PanelBase
                         {
                             if (da.id == data.id)
                             {
-                                da.relationshipValue = da.relationshipValue + num;
+                                da.relationshipValue = da.relationshipValue + gain;
                                 // Relationship is capped at 100.
                                 if (da.relationshipValue > 100)
                                 {
@@ -205,9 +205,9 @@ public class FriendDetailPanel : PanelBase
                         });
 
                         // Loss is 10 to 19 because the int upper bound is exclusive.
-                        var num = UnityEngine.Random.Range (10, 20);
+                        var loss = UnityEngine.Random.Range (10, 20);
 
-                        UIManager.ShowPop (new PopData (true, GameManager.data.currentReporterHero.Name, string.Format ("与{0}的关系降低了了{1}", data.Name, num),
+                        UIManager.ShowPop (new PopData (true, GameManager.data.currentReporterHero.Name, string.Format ("与{0}的关系降低了了{1}", data.Name, loss),
                             GameManager.data.currentReporterHero.id, PopType.hero));
 
                         // The raid chat id is drawn from 1 to 49.
@@ -220,7 +220,7 @@ public class FriendDetailPanel : PanelBase
                             if (da.id == data.id)
                             {
                                 da.isInteracted      = true;
-                                da.relationshipValue = da.relationshipValue - num;
+                                da.relationshipValue = da.relationshipValue - loss;
                                 // Relationship never goes below 0.
                                 if (da.relationshipValue < 0)
                                 {
@@ -237,14 +237,14 @@ public class FriendDetailPanel : PanelBase
 
     /// <summary>
     /// Each tap replays the head animation and sound; the popup fires only on exactly the twentieth
-    /// tap, and i is never reset.
+    /// tap, and tapCount is never reset.
     /// </summary>
     void PaiYiPai ()
     {
         headAnim.DORestart ();
         AudioManager.Instance.PlayEfm ("pyp");
-        i++;
-        if (i == 20)
+        tapCount++;
+        if (tapCount == 20)
         {
             UIManager.ShowPop (new PopData (true, data.Name, "奇怪的东西增加了", data.id, PopType.friend));
         }

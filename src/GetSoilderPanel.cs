@@ -1,6 +1,4 @@
-/// <summary>
-/// 征兵界面GetSoilderPanel
-/// </summary>
+// 征兵界面GetSoilderPanel
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -53,7 +51,7 @@ public class GetSoilderPanel : PanelBase
         this.total.text = h.maxHp.ToString();
         this.img.texture = Resources.Load<Texture>(Const.heroIconFloderPath + _data.id);
 
-        this.slider.onValueChanged.AddListener((float num) =>
+        this.slider.onValueChanged.AddListener((float value) =>
         {
             // Example: hp 30, slider at 45, so add is 15 and the cost is 15 meat, 15 gold and 150
             // grain.

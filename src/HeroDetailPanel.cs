@@ -221,10 +221,8 @@ public class HeroDetailPanel : PanelBase
             s1Btn.onClick.RemoveAllListeners();
             s1Btn.onClick.AddListener(() =>
             {
-                // hd is the same object as d, so dotIndex is set on the shared hero record.
-                HeroData hd = d;
-                hd.dotIndex = 1;
-                UIManager.ShowPanel(PanelType.setSkillPanel, hd);
+                d.dotIndex = 1;
+                UIManager.ShowPanel(PanelType.setSkillPanel, d);
             });
         }
     
@@ -258,9 +256,8 @@ public class HeroDetailPanel : PanelBase
             s2Btn.onClick.RemoveAllListeners();
             s2Btn.onClick.AddListener(() =>
             {
-                HeroData hd = d;
-                hd.dotIndex = 2;
-                UIManager.ShowPanel(PanelType.setSkillPanel, hd);
+                d.dotIndex = 2;
+                UIManager.ShowPanel(PanelType.setSkillPanel, d);
             });
         }
 
@@ -318,9 +315,8 @@ public class HeroDetailPanel : PanelBase
             s3Btn.onClick.RemoveAllListeners();
             s3Btn.onClick.AddListener(() =>
             {
-                HeroData hd = d;
-                hd.dotIndex = 3;
-                UIManager.ShowPanel(PanelType.setSkillPanel, hd);
+                d.dotIndex = 3;
+                UIManager.ShowPanel(PanelType.setSkillPanel, d);
             });
         }
 

@@ -1,9 +1,9 @@
-/// <summary>
-/// 英雄小界面
-/// </summary>
 using UnityEngine;
 using UnityEngine.UI;
 
+/// <summary>
+/// 英雄小界面
+/// </summary>
 public class HeroWindowsItem : MonoBehaviour
 {
     public GameObject redDotGo;

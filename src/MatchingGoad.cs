@@ -13,24 +13,24 @@ public class MatchingGoad : MonoBehaviour
     /// </summary>
     public void Refresh()
     {
-        int lv0;
+        int level;
         // An exact multiple of ten above 10 gives level 0, e.g. 20 shows Lv.0, while 10 shows
         // Lv.10.
         if (GameManager.data.pvcIndex > 10)
         {
-            lv0 = GameManager.data.pvcIndex % 10;
+            level = GameManager.data.pvcIndex % 10;
         }
         else
         {
-            lv0 = GameManager.data.pvcIndex;
+            level = GameManager.data.pvcIndex;
         }
         // Past 80 the level keeps counting instead of wrapping, so 95 shows Lv.15.
         if(GameManager.data.pvcIndex>80)
         {
-            lv0 = GameManager.data.pvcIndex - 80;
+            level = GameManager.data.pvcIndex - 80;
         }
-        lv.text = "Lv."+ lv0.ToString();
-        int nmX = GameManager.data.pvcIndex / 10;
+        lv.text = "Lv."+ level.ToString();
+        int tier = GameManager.data.pvcIndex / 10;
         string[] strs = new string[]
         {
             "超小型部落",
@@ -45,14 +45,14 @@ public class MatchingGoad : MonoBehaviour
         };
         // Every tier from 8 up shares the last name, so a pvcIndex of 80 or more cannot index past
         // the array.
-        if (nmX < 8)
+        if (tier < 8)
         {
-            nameTxt.text = strs[nmX];
+            nameTxt.text = strs[tier];
         }
         else
         {
             nameTxt.text = strs[8];
         }
-        print("**" + GameManager.data.pvcIndex.ToString() + "***"+lv0.ToString() +":"+ nmX.ToString());
+        print("**" + GameManager.data.pvcIndex.ToString() + "***"+level.ToString() +":"+ tier.ToString());
     }
 }

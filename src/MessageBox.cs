@@ -23,8 +23,7 @@ public class MsgItem : MonoBehaviour
     public UnityEngine.UI.RawImage icon;
     public void Init(MessageData data)
     {
-        string t = string.Format("{0}年{1}月{2}周", data.year, data.month, data.week);
-        time.text = t;
+        time.text = string.Format("{0}年{1}月{2}周", data.year, data.month, data.week);
         content.text = data.content;
         // The icon is optional on the prefab; items without one show only time and text.
         if (icon != null)

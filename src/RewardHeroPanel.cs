@@ -16,10 +16,10 @@ public class RewardHeroPanel : MonoBehaviour
     public GameObject conatiner;
 
     /// <summary>
-    /// num is the star count; zero or less adds no stars. The star template is cloned and shown, so
+    /// Zero or less starCount adds no stars. The star template is cloned and shown, so
     /// it can stay hidden itself.
     /// </summary>
-    public void Init(string fullIconPath ,string nm,int num,string skillIcon ,string skillName, string skillContent)
+    public void Init(string fullIconPath ,string nm,int starCount,string skillIcon ,string skillName, string skillContent)
     {
         img.texture = Resources.Load<Texture>(fullIconPath);
         skillImg.texture = Resources.Load<Texture>(skillIcon);
@@ -27,7 +27,7 @@ public class RewardHeroPanel : MonoBehaviour
         skillTxt.text = skillName;
         skillContentTxt.text = skillContent;
         // Stars are only added, so calling Init twice on one item doubles them.
-        for(int i=0;i<num;i++)
+        for(int i=0;i<starCount;i++)
         {
              var obj= Instantiate(star, conatiner.transform);
             obj.SetActive(true);

@@ -24,19 +24,17 @@ public class UIManager
     /// it.
     /// </summary>
     static RewardData _reward;
-    static PopData[] arg;
-    static int i;
-    static int j;
+    static PopData[] pops;
+    static int popIndex;
+    static int popCount;
     static UnityAction callback;
     public static void ShowWeekPopList(DialogData d)
     {
-        _reward = null;
-        callback = null;
         _reward = d.reward;
         callback = d.nextFunc;
-        arg = d.data.ToArray();
-        i = 0;
-        j = arg.Length;
+        pops = d.data.ToArray();
+        popIndex = 0;
+        popCount = pops.Length;
         WeekPopNext();
     }
 
@@ -46,9 +44,9 @@ public class UIManager
     /// </summary>
     public static void WeekPopNext()
     {
-        if (i + 1 < j)
+        if (popIndex + 1 < popCount)
         {
-            arg[i].nextNodeCall = () => {
+            pops[popIndex].nextNodeCall = () => {
                 WeekPopNext();
             };
         }
@@ -56,13 +54,13 @@ public class UIManager
         {
             if (_reward!=null)
             {
-                arg[i].nextNodeCall = () => {
+                pops[popIndex].nextNodeCall = () => {
                     GameManager.SetReward( _reward);
                 };
             }
             if (callback!=null)
             {
-                arg[i].nextNodeCall = () => {
+                pops[popIndex].nextNodeCall = () => {
                     if (_reward != null)
                         GameManager.SetReward(_reward);
                     callback();
@@ -72,12 +70,12 @@ public class UIManager
             }
 
         }
-        if (i < j)
+        if (popIndex < popCount)
         {
-            ShowPop(arg[i]);
-            // i moves on after the pop is shown, so the next WeekPopNext handles the following
-            // entry.
-            i++;
+            ShowPop(pops[popIndex]);
+            // popIndex moves on after the pop is shown, so the next WeekPopNext handles the
+            // following entry.
+            popIndex++;
         }
     }
     public static void ShowHeroAndSkillPanel(string fullpath, string nm, int star, string skillIcon, string skillName, string skillContent)

@@ -179,11 +179,11 @@ public class Util
         foreach (var h in GameManager.data.heros)
         {
             HeroData config = ConfigData.GetLeveledHero(h.id, h.Lv);
-            int star = (h.Star - config.Star) * 5;
-            h.attack = config.attack + star;
-            h.def = config.def + star;
-            h.smart = config.smart + star;
-            h.speed = config.speed + star;
+            int starBonus = (h.Star - config.Star) * 5;
+            h.attack = config.attack + starBonus;
+            h.def = config.def + starBonus;
+            h.smart = config.smart + starBonus;
+            h.speed = config.speed + starBonus;
             h.maxHp = ConfigData.GetHeroUpData(h.Lv).hp;
             if (h.hp > h.maxHp)
             {

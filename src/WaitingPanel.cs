@@ -34,9 +34,7 @@ public class WaitingPanel : PanelBase
     public override void Init(object d)
     {
         base.Init(this.data);
-        // The local variable hides the field, which is assigned from it on the next line.
-        WaitingData data = d as WaitingData;
-        this.data = data;
+        this.data = d as WaitingData;
         this.nameTxt.text = data.Name;
         this.contentTxt.text = data.content;
         this.isStart = true;

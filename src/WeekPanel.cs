@@ -10,7 +10,7 @@ public class WeekPanel : PanelBase
     public Button ok;
     public Button cancel;
 
-    private List<WeekTip> instance;
+    private List<WeekTip> tips;
     private WeekListData[] weeks;
     private int currentIndex = 0;
 
@@ -22,7 +22,7 @@ public class WeekPanel : PanelBase
 
     private void HandleOverOne(int indxe)
     {
-        foreach (WeekTip weekTip in instance)
+        foreach (WeekTip weekTip in tips)
         {
             if (weekTip.index == indxe)
             {
@@ -32,24 +32,25 @@ public class WeekPanel : PanelBase
     }
 
     /// <summary>
-    /// data must be a List&lt;WeekListData&gt;. Anything else makes v null, and ToArray throws.
+    /// data must be a List&lt;WeekListData&gt;. Anything else makes weekList null, and ToArray
+    /// throws.
     /// </summary>
     public override void Init(object data)
     {
-        List<WeekListData> v = data as List<WeekListData>;
-        weeks = v.ToArray();
+        List<WeekListData> weekList = data as List<WeekListData>;
+        weeks = weekList.ToArray();
         currentIndex = 0;
-        instance = new List<WeekTip>();
-        int k = 0;
-        // One WeekTip is made per entry. Its index k equals the entry's position in weeks, which
+        tips = new List<WeekTip>();
+        int tipIndex = 0;
+        // One WeekTip is made per entry. Its tipIndex equals the entry's position in weeks, which
         // HandleOverOne relies on.
-        foreach (WeekListData i in v)
+        foreach (WeekListData week in weekList)
         {
-            GameObject u = Instantiate(tipsGo,goContainer.transform);
-            u.SetActive(true);
-            u.GetComponent<WeekTip>().Init(i.type,k);
-            instance.Add(u.GetComponent<WeekTip>());
-            k++;
+            GameObject tipGo = Instantiate(tipsGo,goContainer.transform);
+            tipGo.SetActive(true);
+            tipGo.GetComponent<WeekTip>().Init(week.type,tipIndex);
+            tips.Add(tipGo.GetComponent<WeekTip>());
+            tipIndex++;
         }
         // Refresh shows weeks[currentIndex], so weeks must hold at least one entry by then.
         base.Init(data);
