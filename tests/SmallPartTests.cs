@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class SmallJobTests : GameTest
+public class SmallPartTests : GameTest
 {
     /// <summary>A component of its own, wired as a scene would hold it before it wakes.</summary>
     static T OnItsOwn<T>(Action<T> wire) where T : Component

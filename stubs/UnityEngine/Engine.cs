@@ -39,7 +39,7 @@ namespace UnityEngine
         static bool buildingTemplate;
         static int frameCount;
 
-        /// <summary>Every error and exception logged, so a test fails when a job logged one.</summary>
+        /// <summary>Every exception logged, so a test fails when the game logged one.</summary>
         public static readonly List<string> Errors = new List<string>();
         public static bool QuitRequested { get; internal set; }
         internal static string PendingScene { get; set; }
