@@ -34,6 +34,9 @@ public class PreBattlePane : PanelBase
 
     public List<PreBattle_IconImg> heroImgs;
 
+    //对方格子自带的图片，清空格子时用
+    private List<Texture> eDotTextures;
+
     //总兵力文字
     public Text meTotol;
     public Text eTotol;
@@ -103,6 +106,8 @@ public class PreBattlePane : PanelBase
         EnemyData ed = eData as EnemyData;
         
         var heros= ed.heros;
+        if (eDotTextures == null)
+            eDotTextures = eDots.ConvertAll(d => d.gameObject.GetComponent<RawImage>().texture);
        
          
 
@@ -131,14 +136,14 @@ public class PreBattlePane : PanelBase
         else
         {
             int score = 0;
-            // Slots of an earlier enemy are emptied first, so only this enemy's heroes show.
+            // Slots of an earlier enemy get back their own picture first, so only this enemy's heroes show.
             foreach (var item in eDots)
             {
                 if (item.txt != null)
                 {
                     item.txt.text = "";
                 }
-                item.gameObject.GetComponent<RawImage>().texture = null;
+                item.gameObject.GetComponent<RawImage>().texture = eDotTextures[eDots.IndexOf(item)];
                 if (item.gameObject.GetComponent<Button>() != null)
                     item.gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
             }

@@ -22,6 +22,7 @@ public class PreBattleTests : GameTest
         var pane = AgainstTheNearbyTribe();
         Assert.Equal("150人", Find<PreBattle_dot>("eDot34").txt.text);
         Assert.Equal("总兵力：520", pane.eTotol.text);
+        Assert.Equal("ui/grid", Find<UnityEngine.UI.RawImage>("eDot11").texture.name);
         var icon = pane.heroImgs.Single().icon;
         Engine.Drag("icon", "meDot41");
         Assert.Equal("总兵力：100", pane.meTotol.text);
